@@ -53,7 +53,19 @@ public enum eGameState
 	GameState_Invincible,
 	GameState_ShowTutorPage,
 	GameState_ShowChengJiuPage,
-	GameState_ShowAboutUsPage
+	GameState_ShowAboutUsPage,
+	GameState_GameLoading
+}
+
+/// <summary>
+/// Ownership state of a character or a hat, stored as an int in the save: 0 not bought, 1 bought
+/// and not in use, 2 in use.
+/// </summary>
+public enum CHARCONFIG
+{
+	CHAR_UNPURCHASED,
+	CHAR_PURCHASED_OFF,
+	CHAR_EQUIPED_ON
 }
 
 public enum ePlayerCommand

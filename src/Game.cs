@@ -10,7 +10,7 @@ using JsonFx.Json;
 /// </summary>
 public class Game : MonoBehaviour
 {
-    public static eSYSTEMLANGUAGE systemLanguage = eSYSTEMLANGUAGE.LANGUAGE_0;
+    public static eSYSTEMLANGUAGE systemLanguage = eSYSTEMLANGUAGE.Chinese;
     public Language_Setter lang_setter;
 	
 	public static eGameState gameState = eGameState.GameState_ShowMainPage;

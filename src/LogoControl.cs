@@ -10,7 +10,7 @@ public class LogoControl : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        if (Game.gameState == eGameState.GameState_MainMenu)
+        if (Game.gameState == eGameState.GameState_ShowMainPage)
         {
             gameObject.renderer.enabled = true;
         }

@@ -407,17 +407,17 @@ public partial class UIControler : MonoBehaviour
             Transform jueSeItem = gameClubPage.transform.FindChild("GameClubScrollList/Mover/JueSe" + cs.name + "Item");
             SpriteText text = jueSeItem.FindChild("UpgradeText").GetComponent<SpriteText>();
 
-            if (cs.usingState == (int)CharacterUsingState.CanNotUse)
+            if (cs.usingState == (int)CHARCONFIG.CHAR_UNPURCHASED)
             {
                 text.Text = ConstantData.languageList[36].text[(int)Game.systemLanguage]; ;
                 print("0:" + text.Text);
             }
-            else if (cs.usingState == (int)CharacterUsingState.CanUse)
+            else if (cs.usingState == (int)CHARCONFIG.CHAR_PURCHASED_OFF)
             {
                 text.Text = ConstantData.languageList[77].text[(int)Game.systemLanguage]; ;
                 print("1:" + text.Text);
             }
-            else if (cs.usingState == (int)CharacterUsingState.Unlock)
+            else if (cs.usingState == (int)CHARCONFIG.CHAR_EQUIPED_ON)
             {
                 text.Text = ConstantData.languageList[39].text[(int)Game.systemLanguage];
                 print("2:" + text.Text);
@@ -432,7 +432,7 @@ public partial class UIControler : MonoBehaviour
     {
         // Starting is only accepted from the init state, so extra presses during a run are
         // ignored.
-        if (Game.gameState != eGameState.GameState_Init)
+        if (Game.gameState != eGameState.GameState_ShowMainPage)
         {
             return;
         }
@@ -478,7 +478,7 @@ public partial class UIControler : MonoBehaviour
         // Escape quits only from the init state. In other states it is ignored here.
         if (Input.GetKey(KeyCode.Escape))
         {
-            if (Game.gameState == eGameState.GameState_Init)
+            if (Game.gameState == eGameState.GameState_ShowMainPage)
             {
                 Application.Quit();
             }

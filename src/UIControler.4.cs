@@ -127,7 +127,7 @@ public partial class UIControler : MonoBehaviour
     {
         Game.audioManager.PlayButtonPressedMusic();
 		Tutorial_Init();
-        if (Game.gameState == eGameState.GameState_Logo)
+        if (Game.gameState == eGameState.GameState_ShowMainPage)
         {
 			Game.audioManager.Init();
 			internalAMW.ShowBannerAd(1);
@@ -169,7 +169,7 @@ public partial class UIControler : MonoBehaviour
     public void OnPressedAchievements()
     {
         Game.audioManager.PlayButtonPressedMusic();
-        if (Game.gameState == eGameState.GameState_Logo)
+        if (Game.gameState == eGameState.GameState_ShowMainPage)
         {
 			internalAMW.ShowBannerAd(1);
             HideMainPage();

@@ -453,7 +453,7 @@ public partial class UIControler : MonoBehaviour
     {
         int percentage = GetYouBeatPercentage();
         // In English a 100% result gets a smaller font size.
-        if (percentage == 100 && Game.systemLanguage == SystemLanguage.English)
+        if (percentage == 100 && Game.systemLanguage == eSYSTEMLANGUAGE.English)
         {
             txt.SetCharacterSize(36);
         }

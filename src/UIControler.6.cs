@@ -110,7 +110,7 @@ public partial class UIControler : MonoBehaviour
 
         // With simplified Chinese, the MessageCenter child is hidden every time this page is shown
         // again.
-        if (Game.systemLanguage == eLanguageType.CHINESE_SIMPLE) 
+        if (Game.systemLanguage == eSYSTEMLANGUAGE.Chinese) 
         {
             gameMainPage.transform.FindChild("MessageCenter").gameObject.SetActiveRecursively(false);
         }

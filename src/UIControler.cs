@@ -558,7 +558,7 @@ public partial class UIControler : MonoBehaviour
 		Game.gameDataManager.rebornTimesInLastGame = 0;
 	
 		//Should not be called in Main_Music mode
-		if(Game.gameState == GameState.Main_Menu)
+		if(Game.gameState == eGameState.GameState_ShowMainPage)
 		{
 			HideMainPageNow();
 		}

@@ -49,7 +49,7 @@ public class useStoreKit : MonoBehaviour {
 			ip = "http://203.0.113.82/iap_pro/bydr/?NewIAP/";
 		}
 		else {
-			if(Game.systemLanguage == SystemLanguage.Afrikaans){
+			if(Game.systemLanguage == eSYSTEMLANGUAGE.Chinese){
 				ip = "http://iap-check.shop.example/?NewIAP/";
 			}
 			else{
