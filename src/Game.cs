@@ -39,6 +39,11 @@ public class Game : MonoBehaviour
 
     void Awake()
     {
+        // The tables are read once, before Start builds the GameDataManager: ChengJiuStatusData
+        // sizes its list from the achievement table.
+        ConstantData.Initialize();
+        ConstantData.ReadBuildingNameAndFloorNum();
+        ConstantData.ReadShopShuoMingText();
     }
 
     /// <summary>

@@ -9,6 +9,22 @@ public class Language_Setter : MonoBehaviour {
 	public TextAsset[] fonts;
 	public float[] fontSizes;
 
+	// Every text of the scene that carries a Language_StyleAttach gets the font and size of the
+	// language, and the words of its text id when it has one.
+	void Start()
+	{
+		foreach (Language_StyleAttach style in FindObjectsOfType(typeof(Language_StyleAttach)))
+		{
+			SpriteText text = style.GetComponent<SpriteText>();
+			if (style.text_ID >= 0)
+			{
+				text.Text = GetLanguageText(style.text_ID);
+			}
+			SetFont(text);
+			SetFontSize(text);
+		}
+	}
+
 	public string GetLanguageText(int id)
 	{
 		return ConstantData.languageList[id].text[(int)Game.systemLanguage];

@@ -22,16 +22,25 @@ public abstract class SpriteRoot : MonoBehaviour
 	}
 }
 
+// A control's text is shown by the SpriteText of its child "control_text".
 public abstract class AutoSpriteControlBase : SpriteRoot
 {
-	private string text = "";
-
 	public bool controlIsEnabled = true;
 
 	public virtual string Text
 	{
-		get { return text; }
-		set { text = value; }
+		get { return Label.Text; }
+		set { Label.Text = value; }
+	}
+
+	private SpriteText Label
+	{
+		get
+		{
+			GameObject label = transform.Find("control_text").gameObject;
+			SpriteText text = label.GetComponent<SpriteText>();
+			return text != null ? text : label.AddComponent<SpriteText>();
+		}
 	}
 }
 

@@ -53,7 +53,7 @@ namespace UnityEngine
         public string text { get { return content; } }
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
@@ -218,6 +218,9 @@ namespace UnityEngine
             get
             {
                 if (defaultClip == null)
+                    foreach (AnimationState s in states.Values)
+                        return defaultClip = s.clip;
+                if (defaultClip == null)
                     defaultClip = this[name].clip;
                 return defaultClip;
             }
@@ -267,6 +270,32 @@ namespace UnityEngine
         }
 
         public void Sample() { }
+
+        // Moves the playing clips on by dt, firing the events they pass; a clip that ends stops
+        // and rewinds unless it loops.
+        internal void Advance(float dt)
+        {
+            foreach (AnimationState s in new List<AnimationState>(states.Values))
+            {
+                if (!s.playing)
+                    continue;
+                float before = s.time;
+                s.time += dt * s.speed;
+                foreach (AnimationEvent e in s.clip.events.ToArray())
+                    if (e.time > before && e.time <= s.time)
+                        gameObject.SendMessage(e.functionName, null, SendMessageOptions.DontRequireReceiver);
+                if (s.time < s.length)
+                    continue;
+                WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+                if (mode == WrapMode.Loop)
+                    s.time %= s.length;
+                else
+                {
+                    s.playing = false;
+                    s.time = 0;
+                }
+            }
+        }
 
         public bool IsPlaying(string name)
         {

@@ -181,8 +181,8 @@ namespace UnityEngine
     {
         public static int targetFrameRate = -1;
 
-        public static string dataPath { get { return Host.dataPath; } }
-        public static string persistentDataPath { get { return Host.dataPath; } }
+        public static string dataPath { get { return Directory.CreateDirectory(Host.dataPath).FullName; } }
+        public static string persistentDataPath { get { return dataPath; } }
         public static RuntimePlatform platform { get { return Host.platform; } }
 
         public static AsyncOperation LoadLevelAsync(string levelName)

@@ -104,8 +104,11 @@ namespace UnityEngine
             return children.Count;
         }
 
+        // A blank object that a scene would give children gets blank ones, named by index.
         public Transform GetChild(int index)
         {
+            for (int i = children.Count; i <= index && gameObject.blank; i++)
+                Host.BlankChild(this, i.ToString());
             return children[index];
         }
 

@@ -5,6 +5,8 @@ using Xunit;
 
 public class FloorDataTests : TestHost
 {
+	public FloorDataTests() : base(true) { }
+
 	private static List<FloorData> FloorDataList(InfiniteWallManager manager)
 	{
 		FieldInfo field = typeof(InfiniteWallManager).GetField("floorDataList", BindingFlags.Instance | BindingFlags.NonPublic);

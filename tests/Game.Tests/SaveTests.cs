@@ -7,7 +7,6 @@ public class SaveTests : TestHost
 	public void ASettingChangedAndSavedIsReadBackByANewManager()
 	{
 		GameDataManager first = new GameDataManager();
-		Assert.True(first.hasGameDataFile());
 		Assert.True(first.gameData.settingsData.showTutorial);
 
 		first.SetShowTutorial(false);
@@ -17,16 +16,21 @@ public class SaveTests : TestHost
 	}
 
 	[Fact]
-	public void TheFirstRunSeedsTheSettingsRecordFromTheDefaultTextAndSavesIt()
+	public void TheFirstRunTakesTheSettingsRecordFromTheDefaultTextAndWritesASave()
 	{
-		WriteEncoded("TxtData/DefaultWWWText", "{\"data\":{\"msgCenter_Title\":\"News\",\"bonusCoins_Num\":250}}");
-
 		GameDataManager first = new GameDataManager();
-		Assert.Equal("News", first.gameData.wwwRecord.msgCenter_Title);
 
-		File.Delete(Path.Combine(resourcesDir, "TxtData/DefaultWWWText.txt"));
+		Assert.True(first.hasGameDataFile());
+		Assert.Equal("Welcome", first.gameData.wwwRecord.msgCenter_Title);
+		Assert.Equal(200, first.gameData.wwwRecord.bonusCoins_Num);
+		// The save is stored encrypted, not as plain XML.
+		Assert.DoesNotContain("Welcome", File.ReadAllText(Path.Combine(dataDir, "gameData.dat")));
+
+		// Later runs read the record back from the save.
+		first.gameData.wwwRecord.bonusCoins_Num = 300;
+		first.Save();
 		GameDataManager second = new GameDataManager();
-		Assert.Equal("News", second.gameData.wwwRecord.msgCenter_Title);
-		Assert.Equal(250, second.gameData.wwwRecord.bonusCoins_Num);
+		Assert.Equal("Welcome", second.gameData.wwwRecord.msgCenter_Title);
+		Assert.Equal(300, second.gameData.wwwRecord.bonusCoins_Num);
 	}
 }

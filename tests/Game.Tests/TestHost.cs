@@ -1,36 +1,52 @@
 using System;
 using System.IO;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Points the engine stand-in at a fresh folder for the save data and one for the resources.
+// A fresh engine stand-in for each test: no scene, the save data in a new folder, and the game's
+// own data files (or, for a test that writes its own, an empty resources folder).
 public abstract class TestHost : IDisposable
 {
 	protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	protected readonly string resourcesDir;
 
-	protected TestHost()
+	protected TestHost() : this(false) { }
+
+	protected TestHost(bool ownResources)
 	{
-		resourcesDir = Path.Combine(dataDir, "Resources");
-		Directory.CreateDirectory(resourcesDir);
+		resourcesDir = ownResources ? Path.Combine(dataDir, "Resources") : Path.Combine(AppContext.BaseDirectory, "Resources");
+		Directory.CreateDirectory(Path.Combine(dataDir, "Resources"));
+		Host.Reset();
 		Host.dataPath = dataDir;
 		Host.resourcesPath = resourcesDir;
 		Host.platform = RuntimePlatform.LinuxPlayer;
+		Host.output = text => { };
+		ConstantData.achieveNameAndCallbackFuncList.Clear();
+		ConstantData.languageList.Clear();
+		ConstantData.RebornCalFloor.Clear();
+		ConstantData.RebornCalFac.Clear();
+		ConstantData.shopShuoMingTextList.Clear();
 	}
 
-	// A data file in the encoding that XmlSaver.Decrypt reads.
+	// A data file in the encoding that XmlSaver.Decrypt reads, as the settings server writes it.
 	protected void WriteEncoded(string path, string plain)
 	{
 		string file = Path.Combine(resourcesDir, path + ".txt");
 		Directory.CreateDirectory(Path.GetDirectoryName(file));
-		File.WriteAllText(file, Convert.ToBase64String(Encoding.UTF8.GetBytes(plain)));
+		File.WriteAllText(file, Servers.SettingsCipher.Encrypt(plain));
+	}
+
+	protected static void Run(float seconds)
+	{
+		for (int i = 0; i < Math.Round(seconds / Host.FrameStep); i++)
+			Host.Step();
 	}
 
 	public void Dispose()
 	{
+		Host.Reset();
 		Directory.Delete(dataDir, true);
 	}
 }

@@ -1,0 +1,52 @@
+// The start: does the host's part of running the game (see Scene.cs), then runs frames as the
+// typed commands ask, one a line:
+//   key A|D|W|Escape      the key held for one frame
+//   wait SECONDS          the frames of that many seconds of play
+//   send OBJECT METHOD [ARG]   a button press or a native callback: METHOD called on OBJECT
+//   show [PATH]           the active objects below PATH (all texts when no PATH) as the screen shows them
+//   quit
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Scene.Load();
+		string line;
+		while (!Host.quitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				continue;
+			switch (words[0])
+			{
+			case "key":
+				Host.keys.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+				Host.Step();
+				break;
+			case "wait":
+				for (int i = 0; i < Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Host.FrameStep); i++)
+					Host.Step();
+				break;
+			case "send":
+				GameObject target = GameObject.Find(words[1]);
+				if (target == null)
+					Console.WriteLine("no object " + words[1]);
+				else
+					target.SendMessage(words[2], words.Length > 3 ? words[3] : null, SendMessageOptions.RequireReceiver);
+				Host.Step();
+				break;
+			case "show":
+				Console.Write(View.Show(words.Length > 1 ? line.Trim().Substring(5) : null));
+				break;
+			case "quit":
+				return;
+			default:
+				Console.WriteLine("commands: key A|D|W|Escape, wait SECONDS, send OBJECT METHOD [ARG], show [PATH], quit");
+				break;
+			}
+		}
+	}
+}
