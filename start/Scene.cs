@@ -24,6 +24,7 @@ public static class Scene
 		new[] { "UIController\t#UIController\tUIControler(bonus_Old=[11];bonus_New=[11];bonusNows=[6];bonusNows_club=[6];warningWindow_restartTxt=[1];warningWindow_quitTxt=[1];notActiveList=[0])\tTextList",
 			"UIController:gameMainPage/Start/txt\tSpriteText\tLanguage_StyleAttach(text_ID=6)",
 			"UIController:gameMainPage/Club/txt\tSpriteText\tLanguage_StyleAttach(text_ID=7)",
+			"UIController:coinNumBtn/Text\tSpriteText",
 			"UIController:gameClubPage/GameClubScrollList/Mover/TouKuiDingZhiItem/CoinsNum/control_text\tSpriteText(text=10000)",
 			"UIController:gameClubPage/GameClubScrollList/Mover/JueSeYiZuItem/CoinsNum/control_text\tSpriteText(text=35000)" },
 		new[] { "AudioManager\t#AudioManager\tAudioSource\tAudioManager" },

@@ -209,7 +209,8 @@ namespace UnityEngine
             return Raycast(ray.origin, ray.direction, out hitInfo, distance);
         }
 
-        // The nearest enabled collider of an active object that the ray meets within distance.
+        // The nearest enabled collider of an active object that the ray meets within distance; as in
+        // Unity, objects on layer 2 (Ignore Raycast) are passed over.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
         {
             hitInfo = new RaycastHit();
@@ -217,6 +218,8 @@ namespace UnityEngine
             bool hit = false;
             foreach (Collider c in Host.Colliders())
             {
+                if (c.gameObject.layer == 2)
+                    continue;
                 Bounds b = c.bounds;
                 if (RayBox(origin, direction, b.min, b.max, out float d) && d <= distance && (!hit || d < hitInfo.hitDistance))
                 {

@@ -44,6 +44,18 @@ public abstract class TestHost : IDisposable
 			Host.Step();
 	}
 
+	// The start's scenes brought to the main page, the tutorial switched off, and a climb started
+	// and counted down to play.
+	protected static void StartClimb()
+	{
+		UnityEngine.Random.seed = 7;
+		Scene.Load();
+		Run(3.5f);
+		Game.gameDataManager.SetShowTutorial(false);
+		Game.uiController.OnPressedStart();
+		Run(3.1f);
+	}
+
 	public void Dispose()
 	{
 		Host.Reset();

@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ClimbTests : TestHost
+{
+	private static Wall WallAtPlayer()
+	{
+		RaycastHit hit;
+		Vector3 from = Game.player.transform.Find("Bip01").position + new Vector3(0, 0, -10);
+		return Physics.Raycast(from, Vector3.forward, out hit, 20f) ? hit.collider.transform.root.GetComponent<Wall>() : null;
+	}
+
+	[Fact]
+	public void AClimbCountsFloorsScoreAndCoins()
+	{
+		StartClimb();
+		Assert.Equal(eGameState.GameState_Gaming, Game.gameState);
+
+		Run(6f);
+		GameDataManager data = Game.gameDataManager;
+		Assert.True(data.lastPlayFloorsNum >= 4);
+		Assert.Equal((int)((Game.player.transform.position.y - 3.9f) / 2f), data.lastPlayFloorsNum);
+		int minuteFactor = (int)(data.lastPlayTime / 60f) + 1;
+		Assert.Equal((data.lastPlayFloorsNum * minuteFactor * 1 * data.lastPlayFactor).ToString(), Game.uiController.scoreText.Text);
+
+		// A coin from the pool, placed in the climber's way, is picked up.
+		int coinsBefore = data.lastPlayCoinsNum;
+		int totalBefore = data.gameData.scatteredData.currentTotalCoins;
+		GameObject coin = Game.infiniteWallManager.coinsQueue.Dequeue();
+		coin.active = true;
+		coin.transform.position = Game.player.transform.position + new Vector3(0, 1f, -0.5f);
+		Run(0.1f);
+		Assert.False(coin.active);
+		Assert.Equal(coinsBefore + 1, data.lastPlayCoinsNum);
+		Assert.Equal(totalBefore + 1, data.gameData.scatteredData.currentTotalCoins);
+		Assert.Equal(data.lastPlayCoinsNum.ToString(), Game.uiController.coinNumBtn.transform.Find("Text").GetComponent<SpriteText>().Text);
+		Assert.Equal(1, Game.infiniteWallManager.coinsQueue.Count(c => c == coin));
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void ABrickWallOrAMissingWallStopsTheClimb(bool brick)
+	{
+		StartClimb();
+		Run(0.3f);
+		Wall ahead = WallAtPlayer();
+		if (brick)
+			ahead.wallType = eWallType.WallType_ZhuanLouZhuanQiang;
+		else
+			ahead.gameObject.active = false;
+
+		Run(1.5f);
+
+		Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
+		Assert.True(Game.playerController.IsFalling);
+	}
+
+	[Fact]
+	public void CommandsQueueOneAtATimeAndAnImmediateOneCutsIn()
+	{
+		StartClimb();
+		PlayerController player = Game.playerController;
+
+		player.PushCommand(ePlayerCommand.PlayerCommand_JumpUp);
+		player.PushCommand(ePlayerCommand.PlayerCommand_ClimbRight);
+		Assert.Equal(new[] { ePlayerCommand.PlayerCommand_ClimbRight }, player.commandQueue.ToArray());
+		player.commandQueue.Clear();
+
+		// An immediate command starts on the next frame, cutting the running step short.
+		Run(0.2f);
+		Assert.Equal(ePlayerState.PlayerState_ClimbUp, player.currentPlayerState);
+		player.PushImmediateCommand(ePlayerCommand.PlayerCommand_ClimbLeft);
+		Host.Step();
+		Assert.Equal(ePlayerState.PlayerState_ClimbLeft, player.currentPlayerState);
+
+		// A key held down gives one command, not one a frame.
+		Run(1.5f);
+		float x = Game.player.transform.position.x;
+		for (int frame = 0; frame < 60; frame++)
+		{
+			Host.keys.Add(KeyCode.D);
+			Host.Step();
+		}
+		Run(1f);
+		Assert.Equal(x + 3.2f, Game.player.transform.position.x, 3);
+	}
+
+	[Fact]
+	public void SectionsChainByEntryAndExitAndSafeFloorsStayPlain()
+	{
+		StartClimb();
+		InfiniteWallManager walls = Game.infiniteWallManager;
+		WallSection first = walls.CurrentGenerateSection;
+		while (walls.CurrentGenerateSection == first)
+			walls.GenerateOneFloor();
+		WallSection next = walls.CurrentGenerateSection;
+		Assert.Same(next, first.nextSection);
+		Assert.Equal(first.xOffset + first.ExitIndex * 3.2f, next.xOffset + next.EntryIndex * 3.2f, 3);
+
+		// Floors kept for a landing hold only the plain wall of the style, and no coins.
+		walls.SetSafeLandFloorCount(walls.floorCountData.globalFloorCount - Game.gameDataManager.lastPlayFloorsNum);
+		int start = walls.floorCountData.safeLandStartFloor;
+		while (walls.floorCountData.globalFloorCount < walls.floorCountData.safeLandEndFloor + 1)
+			walls.GenerateOneFloor();
+		float low = start * 2f, high = walls.floorCountData.safeLandEndFloor * 2f;
+		List<Wall> safe = GameObject.FindGameObjectsWithTag("Wall").Select(w => w.GetComponent<Wall>())
+			.Where(w => w.transform.position.y >= low && w.transform.position.y < high).ToList();
+		Assert.NotEmpty(safe);
+		Assert.All(safe, w => Assert.Contains(w.wallType, new[] { eWallType.WallType_ZhuanLou1, eWallType.WallType_MoTian1, eWallType.WallType_MiGong1 }));
+		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Coin"), c => c.transform.position.y >= low && c.transform.position.y < high);
+	}
+
+	[Fact]
+	public void PiecesLeftBehindGoBackToTheirPoolsOnce()
+	{
+		StartClimb();
+		Run(12f);
+		InfiniteWallManager walls = Game.infiniteWallManager;
+
+		List<Wall> pooled = walls.wallQueueMap.Values.SelectMany(q => q).ToList();
+		Assert.True(pooled.Count >= 3);
+		Assert.Equal(pooled.Count, pooled.Distinct().Count());
+		Assert.All(pooled, w => Assert.False(w.gameObject.active));
+		Assert.All(pooled, w => Assert.Contains(w, walls.wallQueueMap[w.wallType]));
+
+		List<WallEdgeController> edges = walls.wallEdgeQueueMap.Values.SelectMany(q => q).ToList();
+		Assert.Equal(edges.Count, edges.Distinct().Count());
+		Assert.Equal(walls.coinsQueue.Count, walls.coinsQueue.Distinct().Count());
+	}
+}
