@@ -21,7 +21,7 @@ public static class Scene
 		new[] { "Game\tGame" },
 		new[] { "UIManager\tUIManager" },
 		new[] { "Lang_Setter\tLanguage_Setter(fonts=[5];fontSizes=1,1,1,1,1)" },
-		new[] { "UIController\t#UIController\tUIControler(bonus_Old=[11];bonus_New=[11];bonusNows=[6];bonusNows_club=[6];warningWindow_restartTxt=[1];warningWindow_quitTxt=[1];notActiveList=[0])\tTextList",
+		new[] { "UIController\t#UIController\tUIControler(bonus_Old=[11];bonus_New=[11];bonusNows=[6];bonusNows_club=[6];warningWindow_restartTxt=[1];warningWindow_quitTxt=[1];notActiveList=[0];txt_rebornTime=rebornPage/RebornTime;txt_rebornTime2=rebornPage/RebornTime2)\tTextList",
 			"UIController:gameMainPage/Start/txt\tSpriteText\tLanguage_StyleAttach(text_ID=6)",
 			"UIController:gameMainPage/Club/txt\tSpriteText\tLanguage_StyleAttach(text_ID=7)",
 			"UIController:coinNumBtn/Text\tSpriteText",

@@ -5,13 +5,6 @@ using Xunit;
 
 public class ClimbTests : TestHost
 {
-	private static Wall WallAtPlayer()
-	{
-		RaycastHit hit;
-		Vector3 from = Game.player.transform.Find("Bip01").position + new Vector3(0, 0, -10);
-		return Physics.Raycast(from, Vector3.forward, out hit, 20f) ? hit.collider.transform.root.GetComponent<Wall>() : null;
-	}
-
 	[Fact]
 	public void AClimbCountsFloorsScoreAndCoins()
 	{
@@ -46,7 +39,9 @@ public class ClimbTests : TestHost
 	{
 		StartClimb();
 		Run(0.3f);
-		Wall ahead = WallAtPlayer();
+		RaycastHit hit;
+		Physics.Raycast(Game.player.transform.Find("Bip01").position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
+		Wall ahead = hit.collider.transform.root.GetComponent<Wall>();
 		if (brick)
 			ahead.wallType = eWallType.WallType_ZhuanLouZhuanQiang;
 		else

@@ -56,6 +56,16 @@ public abstract class TestHost : IDisposable
 		Run(3.1f);
 	}
 
+	// The wall at the climber's spot turns to brick, so the next step fails and the climber falls.
+	protected static void Fall()
+	{
+		RaycastHit hit;
+		Vector3 from = Game.player.transform.Find("Bip01").position + new Vector3(0, 0, -10);
+		Physics.Raycast(from, Vector3.forward, out hit, 20f);
+		hit.collider.transform.root.GetComponent<Wall>().wallType = eWallType.WallType_ZhuanLouZhuanQiang;
+		Run(3f);
+	}
+
 	public void Dispose()
 	{
 		Host.Reset();
