@@ -16,7 +16,9 @@ public class CharacterData
         nameAndStateArray = new CharacterNameAndState[] 
         { 
             new CharacterNameAndState("FangNu", (int)CHARCONFIG.CHAR_EQUIPED_ON),  // 0
-            new CharacterNameAndState("YiZu",   (int)CHARCONFIG.CHAR_UNPURCHASED) // 1
+            new CharacterNameAndState("YiZu",   (int)CHARCONFIG.CHAR_UNPURCHASED), // 1
+            new CharacterNameAndState("NinJa",  (int)CHARCONFIG.CHAR_UNPURCHASED), // 2
+            new CharacterNameAndState("XingXing", (int)CHARCONFIG.CHAR_UNPURCHASED) // 3
         };
     }
 

@@ -76,6 +76,11 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 		return state;
 	}
 
+	internal override void Copied()
+	{
+		stateNames = new List<string>(stateNames);
+	}
+
 	public string StateName
 	{
 		get { return state < stateNames.Count ? stateNames[state] : state.ToString(); }
@@ -142,6 +147,11 @@ public class UIScrollList : MonoBehaviour
 	public void ScrollListTo(float pos)
 	{
 		ScrollPosition = Mathf.Clamp01(pos);
+	}
+
+	internal override void Copied()
+	{
+		items = new List<UIListItemContainer>();
 	}
 
 	public IUIListObject GetItem(int index)

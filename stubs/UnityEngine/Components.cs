@@ -28,6 +28,11 @@ namespace UnityEngine
             get { return material; }
             set { material = value; }
         }
+
+        internal override void Copied()
+        {
+            current = null;
+        }
     }
 
     public class Material : Object
@@ -225,6 +230,14 @@ namespace UnityEngine
                 return defaultClip;
             }
             set { defaultClip = value; }
+        }
+
+        internal override void Copied()
+        {
+            Dictionary<string, AnimationState> own = new Dictionary<string, AnimationState>();
+            foreach (KeyValuePair<string, AnimationState> s in states)
+                own[s.Key] = new AnimationState { stateClip = s.Value.clip, speed = s.Value.speed, mode = s.Value.mode };
+            states = own;
         }
 
         public AnimationState this[string name]

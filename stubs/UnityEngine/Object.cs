@@ -150,6 +150,9 @@ namespace UnityEngine
         {
             owner.SendMessage(methodName, value, options);
         }
+
+        // What an engine component does after Instantiate copied its state: a copy owns its own.
+        internal virtual void Copied() { }
     }
 
     public class Behaviour : Component
@@ -416,15 +419,12 @@ namespace UnityEngine
             map[this] = copy;
             foreach (Component c in components)
             {
-                Component cc = (Component)Host.ShallowCopy(c);
+                Component cc = Host.Copy(c);
                 cc.owner = copy;
-                if (cc is MonoBehaviour mb)
-                    mb.started = false;
                 copy.components.Add(cc);
                 map[c] = cc;
             }
             Transform t = copy.transform;
-            t.children = new List<Transform>();
             t.parentTransform = null;
             if (parent != null)
             {

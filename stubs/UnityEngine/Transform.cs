@@ -22,6 +22,12 @@ namespace UnityEngine
         private Vector3 scale = Vector3.one;
         private Quaternion localRot = Quaternion.identity;
 
+        internal override void Copied()
+        {
+            children = new List<Transform>();
+            removed = new HashSet<string>(removed);
+        }
+
         public Vector3 localPosition
         {
             get { return local; }
