@@ -13,12 +13,12 @@ public static class internalStoreKit
 	
 	public static void Buy(string productName)
 	{
-		
+		NativeStore.Buy(productIdPrefix_ + "." + productName);
 	}
 	
 	public static void RebornBuy(int coinNum, int needCoins)
 	{
-
+		NativeStore.RebornBuy(coinNum, needCoins);
 	}
 }
 

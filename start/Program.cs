@@ -6,13 +6,16 @@
 //   show [PATH]           the active objects below PATH (all texts when no PATH) as the screen shows them
 //   quit
 using System;
+using System.Diagnostics;
 using System.Globalization;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
 {
 	public static void Main()
 	{
+		Services.Start();
 		Scene.Load();
 		string line;
 		while (!Host.quitRequested && (line = Console.ReadLine()) != null)
@@ -27,8 +30,15 @@ public static class Program
 				Host.Step();
 				break;
 			case "wait":
+				// Frames keep to real time, so that replies over the network can arrive.
+				Stopwatch clock = Stopwatch.StartNew();
 				for (int i = 0; i < Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) / Host.FrameStep); i++)
+				{
 					Host.Step();
+					int ahead = (int)((i + 1) * Host.FrameStep * 1000 - clock.ElapsedMilliseconds);
+					if (ahead > 0)
+						Thread.Sleep(ahead);
+				}
 				break;
 			case "send":
 				GameObject target = GameObject.Find(words[1]);

@@ -25,6 +25,8 @@ public static class Scene
 			"UIController:gameMainPage/Start/txt\tSpriteText\tLanguage_StyleAttach(text_ID=6)",
 			"UIController:gameMainPage/Club/txt\tSpriteText\tLanguage_StyleAttach(text_ID=7)",
 			"UIController:coinNumBtn/Text\tSpriteText",
+			"UIController:IAPConfirmWindow\t!",
+			"UIController:IAPConfirmWindowFail\t!",
 			"UIController:gameClubPage/GameClubScrollList/Mover/DaJinBiItem/Text\tSpriteText\tLanguage_StyleAttach(text_IDs=43)",
 			"UIController:gameClubPage/GameClubScrollList/Mover/CiTieItem/Text\tSpriteText\tLanguage_StyleAttach(text_IDs=44,45)",
 			"UIController:gameClubPage/GameClubScrollList/Mover/MaoZiItem/Text\tSpriteText\tLanguage_StyleAttach(text_IDs=46,45)",

@@ -386,7 +386,10 @@ namespace UnityEngine
             foreach (Transform child in transform.children.ToArray())
                 child.gameObject.DestroyNow();
             if (transform.parent != null)
+            {
                 transform.parent.children.Remove(transform);
+                transform.parent.removed.Add(name);
+            }
             foreach (Component c in components)
                 c.destroyed = true;
             destroyed = true;

@@ -277,14 +277,25 @@ namespace UnityEngine
         }
     }
 
-    // The Android side: the player activity records each call it gets.
+    // The Android side: the player activity records each call it gets. Its store never pays by
+    // itself: only a test's own call to PayCoinPack sends the payment message the activity would.
     public class AndroidJavaObject
     {
         internal string className;
+        private static object coinPackAsked;
 
         public void Call(string methodName, params object[] args)
         {
             Host.Record("Android", className + "." + methodName + "(" + string.Join(", ", args) + ")");
+            if (methodName == "buyCoin")
+                coinPackAsked = args[0];
+        }
+
+        public static void PayCoinPack()
+        {
+            if (coinPackAsked != null)
+                GameObject.Find("Main Camera").SendMessage("message", "payload" + coinPackAsked, SendMessageOptions.DontRequireReceiver);
+            coinPackAsked = null;
         }
     }
 

@@ -22,6 +22,9 @@ public abstract class TestHost : IDisposable
 		Host.dataPath = dataDir;
 		Host.resourcesPath = resourcesDir;
 		Host.platform = RuntimePlatform.LinuxPlayer;
+		Host.deviceType = DeviceType.Desktop;
+		Host.hosts.Clear();
+		Game.systemLanguage = eSYSTEMLANGUAGE.Chinese;
 		Host.output = text => { };
 		ConstantData.achieveNameAndCallbackFuncList.Clear();
 		ConstantData.languageList.Clear();
@@ -36,6 +39,29 @@ public abstract class TestHost : IDisposable
 		string file = Path.Combine(resourcesDir, path + ".txt");
 		Directory.CreateDirectory(Path.GetDirectoryName(file));
 		File.WriteAllText(file, Servers.SettingsCipher.Encrypt(plain));
+	}
+
+	[System.Runtime.InteropServices.DllImport("__Internal")]
+	private static extern IntPtr _StandInCalls();
+
+	// What the iOS plug-ins' stand-in has been called with so far, a call a line.
+	protected static string NativeCalls()
+	{
+		return System.Runtime.InteropServices.Marshal.PtrToStringUTF8(_StandInCalls());
+	}
+
+	// Frames until the condition holds, at most some real seconds, for replies over the network.
+	protected static bool RunUntil(Func<bool> condition, float realSeconds = 5f)
+	{
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		while (!condition())
+		{
+			if (clock.Elapsed.TotalSeconds > realSeconds)
+				return false;
+			Host.Step();
+			System.Threading.Thread.Sleep(2);
+		}
+		return true;
 	}
 
 	protected static void Run(float seconds)
