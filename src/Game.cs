@@ -261,6 +261,10 @@ public class Game : MonoBehaviour
 
     private void ScheduleNotification(DateTime ti, string content)
     {
+        LocalNotification notification = new LocalNotification();
+        notification.fireDate = ti;
+        notification.alertBody = content;
+        NotificationServices.ScheduleLocalNotification(notification);
     }
 
     private DateTime GetRightDate(int xDay)

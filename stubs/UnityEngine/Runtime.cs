@@ -277,6 +277,21 @@ namespace UnityEngine
         }
     }
 
+    // iOS local notifications: the stand-in records each one scheduled, with its date and text.
+    public sealed class LocalNotification
+    {
+        public DateTime fireDate;
+        public string alertBody;
+    }
+
+    public sealed class NotificationServices
+    {
+        public static void ScheduleLocalNotification(LocalNotification notification)
+        {
+            Host.Record("LocalNotification", notification.fireDate.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) + " " + notification.alertBody);
+        }
+    }
+
     // The Android side: the player activity records each call it gets. Its store never pays by
     // itself: only a test's own call to PayCoinPack sends the payment message the activity would.
     public class AndroidJavaObject
