@@ -1059,14 +1059,15 @@ public class InfiniteWallManager : MonoBehaviour
             }
             //非安全着陆区域
             Vector3 personThrowObjPos = new Vector3(xPosOffset + whichRoom * roomWidth, floorCountData.globalFloorCount * roomHeight, 0);
-            // Room strings follow the form "wall[;floors][+X]": ";" sets floorNumAbovePlayer on
-            // throwing walls, and the letter after "+" picks a floor object, A being 0.
+            // Room strings follow the form "wall[;floors]" or "wall+X[;floors]": ";" sets
+            // floorNumAbovePlayer on throwing walls, and the letter after "+" picks a floor object,
+            // A being 0.
             if (!wallStr.Contains("+"))
             {
                 if (!wallStr.Contains("-"))//将普通楼层数据类型进行处理
                 {
                     Wall wall = null;
-                    int index = Convert.ToInt32(wallStr);
+                    int index = Convert.ToInt32(wallStr.Split(';')[0]);
                     //根据面向的楼层类型生成相应的楼层板块
 					if(wallQueueMap[(eWallType)index].Count > 0)
 					{

@@ -32,7 +32,7 @@ public class DeviceTests : TestHost
 		string[] expected = { "hideBannerAd(abc)", "sendLog(start_game)", "showBannerAd(abc)", "hideBannerAd(abc)", "showFullAd(abc)" };
 		Assert.Equal(expected, android.Skip(android.Count - expected.Length));
 		Assert.Contains("sendLog(start_game)", android);
-		Assert.Contains("_Flurry_GameOver(0, ", NativeCalls().Substring(native));
+		Assert.Contains("_Flurry_GameOver(" + Game.gameDataManager.lastPlayCoinsNum + ", ", NativeCalls().Substring(native));
 	}
 
 	[Fact]

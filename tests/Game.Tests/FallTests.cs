@@ -13,9 +13,9 @@ public class FallTests : TestHost
 	public void AFallOffersARebornThatCoinsPayFor()
 	{
 		StartClimb();
-		Game.gameDataManager.AddMoney(100);
 		Run(2f);
 		Fall();
+		Game.gameDataManager.gameData.scatteredData.currentTotalCoins = 100;
 
 		UIControler ui = Game.uiController;
 		Assert.Equal(eGameState.GameState_ShowRebornOrNotPage, Game.gameState);
@@ -41,6 +41,7 @@ public class FallTests : TestHost
 		StartClimb();
 		Run(2f);
 		Fall();
+		Game.gameDataManager.gameData.scatteredData.currentTotalCoins = 0;
 		Game.uiController.Reborn();
 		Assert.Equal(eGameState.GameState_ShowIAPPage, Game.gameState);
 		Assert.True(Game.uiController.rebornFlag);

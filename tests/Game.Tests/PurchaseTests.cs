@@ -97,6 +97,7 @@ public class PurchaseTests : TestHost
 		ui = Game.uiController;
 		Run(2f);
 		Fall();
+		data.scatteredData.currentTotalCoins = 0;
 		ui.Reborn();
 		Assert.Equal("reborn", NativeStore.PendingProduct);
 		Assert.True(ui.rebornFlag);
