@@ -11,7 +11,7 @@ public class InfiniteWallManager : MonoBehaviour
 	private WallEdgeController[] wallEdges 	= new WallEdgeController[15];//边缘
 	private GameObject[] personThrowObjs 	= new GameObject[12];//人投掷的物体
 	private GameObject[] nobodyThrowObjs 	= new GameObject[7];//需要开窗，自动释放的物体
-	private GameObject[] properties 		= new GameObject[3];//道具
+	private GameObject[] properties 		= new GameObject[4];//道具
 	private GameObject[] properties_hat 	= new GameObject[6];
 	private WallSection preGenerateSection = null;
 	private WallSection currentGenerateSection = new WallSection();
@@ -118,7 +118,7 @@ public class InfiniteWallManager : MonoBehaviour
         string[] prefabNamesSet = prefabNameTxt.text.Split('\n');
         int startIndex = 1;
         // PrefabNames is read in fixed blocks of 60 walls, 15 edges, 12 person throws, 7 nobody
-        // throws, 6 hats, 3 properties and 7 outthrusts; line 0 and one line between each block
+        // throws, 6 hats, 4 properties and 7 outthrusts; line 0 and one line between each block
         // are skipped.
         for(int i = 0;i < 60;i ++)
         {
@@ -156,7 +156,7 @@ public class InfiniteWallManager : MonoBehaviour
             startIndex++;
         }
 		startIndex++;
-		for(int i = 0;i < 3;i ++)
+		for(int i = 0;i < 4;i ++)
 		{
 			properties[i] = Resources.Load("Prefabs/" + prefabNamesSet[startIndex].TrimEnd('\r')) as GameObject;
 			startIndex++;

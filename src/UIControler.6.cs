@@ -693,6 +693,9 @@ public partial class UIControler : MonoBehaviour
 			UIButton taskTitle = (UIButton)taskPage.transform.FindChild("Title").GetComponent("UIButton");
 			taskTitle.Text = ConstantData.languageList[(int)eLanguage.DASHEN_ZHIXISUOZAI].text[(int)Game.systemLanguage];
 			
+			// The banner grows, then its texts slide in and out (ScaleTishiBackgroundComplete).
+			iTween.ScaleTo(tiShiRulerAndJianTou.transform.FindChild("BackGround").gameObject,iTween.Hash("scale",new Vector3(1,1,1),"time",0.2f,"easetype",iTween.EaseType.easeInOutExpo,
+			                                                                                          "onComplete","ScaleTishiBackgroundComplete","onCompleteTarget",gameObject));
 			//防止重复增加，将本次的任务设为没有
 			isTaskPageShowing = true;
 			// Clearing hasTask makes the guard at the top return early, so the reward is paid only

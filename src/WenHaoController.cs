@@ -22,9 +22,11 @@ public class WenHaoController : MonoBehaviour
 			return;
 		}
 		
-		// Only colliders whose root is tagged Player remove the marker.
+		// Only colliders whose root is tagged Player take the marker, which sets a task: the
+		// yellow marker (0) pays coins, the grey one score.
 		if( other.transform.root != null && other.transform.root.tag == "Player" ) 
 		{	
+			Game.uiController.SetTaskData(taskType == 0);
 			Destroy(this.gameObject);
 		}
 	}

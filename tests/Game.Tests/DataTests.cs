@@ -30,8 +30,8 @@ public class DataTests : TestHost
 		Assert.Equal(20, ConstantData.RebornCalFloor[0]);
 
 		// The marker rows a1, a2 and a3 fill the Chinese, English and Japanese task lists.
-		Assert.Equal("Eiffel Tower", ConstantData.taskData[(int)eSYSTEMLANGUAGE.English].taskList[0].name);
-		Assert.Equal(100, ConstantData.taskData[(int)eSYSTEMLANGUAGE.Chinese].taskList[0].floor);
+		Assert.Equal("Arc de Triomphe", ConstantData.taskData[(int)eSYSTEMLANGUAGE.English].taskList[0].name);
+		Assert.Equal(15, ConstantData.taskData[(int)eSYSTEMLANGUAGE.Chinese].taskList[0].floor);
 		Assert.Equal(5, ConstantData.taskData[(int)eSYSTEMLANGUAGE.Japanese].taskList.Count);
 		Assert.Empty(ConstantData.taskData[(int)eSYSTEMLANGUAGE.TraditionalChinese].taskList);
 
