@@ -26,6 +26,8 @@ public static class Scene
 			"UIController:gameMainPage/Club/txt\tSpriteText\tLanguage_StyleAttach(text_ID=7)",
 			"UIController:coinNumBtn/Text\tSpriteText",
 			"UIController:IAPConfirmWindow\t!",
+			"UIController:jieZuXianDengBtn\tFlashController(flashTime=5)",
+			"UIController:pingBuQingYunBtn\tFlashController(flashTime=5)",
 			"UIController:IAPConfirmWindowFail\t!",
 			"UIController:gameClubPage/GameClubScrollList/Mover/DaJinBiItem/Text\tSpriteText\tLanguage_StyleAttach(text_IDs=43)",
 			"UIController:gameClubPage/GameClubScrollList/Mover/CiTieItem/Text\tSpriteText\tLanguage_StyleAttach(text_IDs=44,45)",

@@ -338,7 +338,9 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && Host.HasMethod(mb, methodName))
                 {
-                    Host.CallByName(mb, methodName, value);
+                    // A method that is a coroutine is started as one, as Unity does.
+                    if (Host.CallByName(mb, methodName, value) is IEnumerator routine)
+                        mb.StartCoroutine(routine);
                     received = true;
                 }
             if (!received && options == SendMessageOptions.RequireReceiver)

@@ -33,19 +33,20 @@ public class ClimbTests : TestHost
 	}
 
 	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void ABrickWallOrAMissingWallStopsTheClimb(bool brick)
+	[InlineData(eWallType.WallType_ZhuanLouZhuanQiang)]
+	[InlineData(eWallType.WallType_ZhuanLouYangTai)]
+	[InlineData(null)]
+	public void ABrickWallABalconyOrAMissingWallStopsTheClimb(eWallType? type)
 	{
 		StartClimb();
 		Run(0.3f);
 		RaycastHit hit;
 		Physics.Raycast(Game.player.transform.Find("Bip01").position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
 		Wall ahead = hit.collider.transform.root.GetComponent<Wall>();
-		if (brick)
-			ahead.wallType = eWallType.WallType_ZhuanLouZhuanQiang;
-		else
+		if (type == null)
 			ahead.gameObject.active = false;
+		else
+			ahead.wallType = type.Value;
 
 		Run(1.5f);
 

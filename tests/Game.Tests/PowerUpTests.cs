@@ -1,0 +1,144 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class PowerUpTests : TestHost
+{
+	private static void Levels(int level)
+	{
+		DaoJuItemLevel l = Game.gameDataManager.gameData.daoJuItemLevel;
+		l.daJinBiLevel = l.ciTieLevel = l.maoZiLevel = l.huoJianBeiBaoLevel = level;
+	}
+
+	// A pickup from its prefab, where the climber's head will meet it.
+	private static GameObject Put(string prefab, float above = 1f)
+	{
+		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + prefab));
+		go.transform.position = Game.player.transform.position + new Vector3(0, above, -0.2f);
+		return go;
+	}
+
+	[Fact]
+	public void TheBigCoinPaysItsLevelsValue()
+	{
+		StartClimb();
+		Levels(2);
+		int coins = Game.gameDataManager.lastPlayCoinsNum;
+		Put("Coin_big");
+		Run(0.2f);
+		Assert.Equal(coins + 75, Game.gameDataManager.lastPlayCoinsNum);
+		Assert.True(Game.gameDataManager.use4DaoJu[0]);
+	}
+
+	[Fact]
+	public void TheMagnetPullsCoinsInForItsTime()
+	{
+		StartClimb();
+		Levels(1);
+		Put("CiTie");
+		Run(0.2f);
+		Assert.True(Game.daoJumManager.Citie_IfIn());
+
+		// A coin four units aside comes to the climber by itself.
+		int coins = Game.gameDataManager.lastPlayCoinsNum;
+		GameObject coin = Game.infiniteWallManager.coinsQueue.Dequeue();
+		coin.active = true;
+		coin.transform.position = Game.player.transform.position + new Vector3(4f, 1f, -0.5f);
+		Run(0.5f);
+		Assert.Equal(coins + 1, Game.gameDataManager.lastPlayCoinsNum);
+
+		Run(6f);
+		Assert.False(Game.daoJumManager.Citie_IfIn());
+	}
+
+	[Fact]
+	public void TheHelmetShieldsFromFallingObjectsOnlyWhileItLasts()
+	{
+		StartClimb();
+		Levels(1);
+		Put("HatProperty0");
+		Run(0.2f);
+		Assert.True(Game.daoJumManager.GetHat);
+		Assert.True(Game.uiController.gameHatBarPage.active);
+
+		Put("PersonThrowObj0", 0.85f);
+		Run(0.2f);
+		Assert.False(Game.playerController.IsFalling);
+
+		// An elevator still knocks the climber off.
+		Put("Elevator1", -1f);
+		Run(0.2f);
+		Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
+	}
+
+	[Fact]
+	public void TheRocketFliesToTheSafeFloorsAndLands()
+	{
+		StartClimb();
+		Levels(1);
+		Run(1f);
+		int from = Game.gameDataManager.lastPlayFloorsNum;
+		Put("HuoJianBag");
+		Run(0.2f);
+		Assert.Equal(ePlayerState.PlayerState_Flying, Game.playerController.currentPlayerState);
+		// Level 1 flies 30 floors; the landing floors start two above.
+		int safeStart = Game.infiniteWallManager.floorCountData.safeLandStartFloor;
+		Assert.InRange(safeStart, from + 32, from + 33);
+
+		Assert.True(RunUntil(() => Game.playerController.currentPlayerState == ePlayerState.PlayerState_ClimbUp, 10f));
+		Assert.True(Game.gameDataManager.lastPlayFloorsNum >= safeStart - 1);
+		Assert.False(Game.daoJumManager.huoJianBagController.getHuoJianBag);
+		Assert.False(Game.playerController.IsFalling);
+	}
+
+	[Theory]
+	[InlineData(true, 80, 2)]
+	[InlineData(false, 200, 3)]
+	public void ABoostSpendsOneAndFliesItsFloorsForItsFactor(bool lamp, int floors, int factor)
+	{
+		StartClimb();
+		ZhuangBeiCount counts = Game.gameDataManager.gameData.zhuangBeiCount;
+		counts.jieZuXianDeng = counts.pingBuQingYun = 1;
+		int from = Game.gameDataManager.lastPlayFloorsNum;
+		if (lamp)
+			Game.uiController.OnPressedJieZuXianDengBtn();
+		else
+			Game.uiController.OnPressedPingBuQingYunBtn();
+		Run(0.2f);
+
+		Assert.Equal(lamp ? 0 : 1, counts.jieZuXianDeng);
+		Assert.Equal(lamp ? 1 : 0, counts.pingBuQingYun);
+		Assert.Equal(factor, Game.gameDataManager.lastPlayFactor);
+		Assert.Equal(from + floors + 2, Game.infiniteWallManager.floorCountData.safeLandStartFloor);
+		Assert.Equal(ePlayerState.PlayerState_Flying, Game.playerController.currentPlayerState);
+		Assert.True(RunUntil(() => Game.playerController.currentPlayerState == ePlayerState.PlayerState_ClimbUp, 20f));
+		Assert.True(Game.gameDataManager.lastPlayFloorsNum >= from + floors);
+	}
+
+	[Theory]
+	[InlineData(0)]
+	[InlineData(1)]
+	public void AnItemIsOnlyOfferedOnceItsLevelIsBought(int level)
+	{
+		StartClimb();
+		Levels(level);
+		MethodInfo offer = typeof(InfiniteWallManager).GetMethod("Property_GenerateSub", BindingFlags.Instance | BindingFlags.NonPublic);
+		HashSet<string> offered = new HashSet<string>();
+		for (int second = 0; second < 30; second++)
+		{
+			offer.Invoke(Game.infiniteWallManager, new object[] { new Vector3(0, -50, 0) });
+			foreach (MonoBehaviour item in Object.FindObjectsOfType(typeof(MonoBehaviour)))
+				if (item.transform.position.y < -40 && !(item is Wall))
+					offered.Add(item.GetType().Name);
+			Host.Step();
+			Run(1f);
+		}
+		string[] items = { "Coin_big", "HuoJianBagTrigger", "CitieTrigger", "HatTrigger" };
+		if (level == 0)
+			Assert.Empty(offered.Intersect(items));
+		else
+			Assert.Equal(items.OrderBy(n => n), offered.Intersect(items).OrderBy(n => n));
+	}
+}
