@@ -222,11 +222,6 @@ namespace UnityEngine
             return new List<GameObject>(scene);
         }
 
-        internal static void Unregister(GameObject go)
-        {
-            scene.Remove(go);
-        }
-
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }

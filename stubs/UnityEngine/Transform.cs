@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: Transform, the object tree with positions, scales and rotations.
 // Positions compose through the parents' positions and scales; rotations are kept but do not turn
 // the children's positions. Not Unity's code; written from the scripts' calls.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,7 +11,7 @@ namespace UnityEngine
         Self
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
@@ -116,11 +115,6 @@ namespace UnityEngine
             for (int i = children.Count; i <= index && gameObject.blank; i++)
                 Host.BlankChild(this, i.ToString());
             return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
         }
 
         public void DetachChildren()
