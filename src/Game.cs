@@ -135,6 +135,7 @@ public class Game : MonoBehaviour
         if (pause)
         {
 			print ("clean NotificationServices");
+			NotificationServices.CancelAllLocalNotifications();
 
             // Pausing mid-run opens the pause UI so the game doesn't resume unattended.
             if (Game.gameState == eGameState.GameState_Gaming || Game.gameState == eGameState.GameState_Invincible)

@@ -143,7 +143,7 @@ public class WWW_Communication : MonoBehaviour {
 					case 3: printMessage = wwwRecord.newVer_Lan3_0; printTitle=wwwRecord.newVer_Lan3_1;break;
 					case 4: printMessage = wwwRecord.newVer_Lan4_0; printTitle=wwwRecord.newVer_Lan4_1;break;
 				}
-				internalAMW.NewVersion(printMessage,printTitle);
+				internalAMW.NewVersion(printTitle,printMessage);
 			}
 		}
 		//新版本提示 end

@@ -277,7 +277,8 @@ namespace UnityEngine
         }
     }
 
-    // iOS local notifications: the stand-in records each one scheduled, with its date and text.
+    // iOS local notifications: the stand-in keeps those scheduled and records each, with its date
+    // and text; cancelling empties the list.
     public sealed class LocalNotification
     {
         public DateTime fireDate;
@@ -286,8 +287,17 @@ namespace UnityEngine
 
     public sealed class NotificationServices
     {
+        public static List<LocalNotification> scheduledLocalNotifications = new List<LocalNotification>();
+
+        public static void CancelAllLocalNotifications()
+        {
+            scheduledLocalNotifications.Clear();
+            Host.Print("[LocalNotification] all cancelled");
+        }
+
         public static void ScheduleLocalNotification(LocalNotification notification)
         {
+            scheduledLocalNotifications.Add(notification);
             Host.Record("LocalNotification", notification.fireDate.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) + " " + notification.alertBody);
         }
     }

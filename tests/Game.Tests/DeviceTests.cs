@@ -63,11 +63,13 @@ public class DeviceTests : TestHost
 		record.LocalNoti_Lan3_1 = "Nobore";
 
 		GameObject.Find("Game").SendMessage("OnApplicationPause", true);
+		GameObject.Find("Game").SendMessage("OnApplicationPause", true);
 
-		List<string> reminders = Calls("LocalNotification");
+		// Each pause takes back the reminders of the one before.
+		List<LocalNotification> reminders = NotificationServices.scheduledLocalNotifications;
 		Assert.Equal(3 * reminderSwitch, reminders.Count);
 		if (reminderSwitch == 1)
-			Assert.Equal(DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + " 19:30 Climb", reminders[0]);
+			Assert.Equal(DateTime.Today.AddDays(1).AddHours(19.5) + " Climb", reminders[0].fireDate + " " + reminders[0].alertBody);
 	}
 
 	[Fact]

@@ -86,12 +86,13 @@ public class SettingsTests : TestHost
 	public void ANewVersionIsAnnouncedOnlyWhenItIsNewer(double latest, bool announced)
 	{
 		Host.deviceType = DeviceType.Handheld;
-		ServeRecord(("newVer_Switch_0", 1), ("newVer_latestVer", latest), ("msgCenter_Content", "v" + latest));
+		ServeRecord(("newVer_Switch_0", 1), ("newVer_latestVer", latest), ("msgCenter_Content", "v" + latest),
+			("newVer_Lan0_0", "Out now"), ("newVer_Lan0_1", "New"));
 		Scene.Load();
 		Run(3.5f);
 		int seen = NativeCalls().Length;
 		Refetch();
-		Assert.Equal(announced, NativeCalls().Substring(seen).Contains("_NewVersion("));
+		Assert.Equal(announced, NativeCalls().Substring(seen).Contains("_NewVersion(\"New\", \"Out now\")"));
 	}
 
 	[Fact]
