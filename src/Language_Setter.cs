@@ -9,6 +9,17 @@ public class Language_Setter : MonoBehaviour {
 	public TextAsset[] fonts;
 	public float[] fontSizes;
 
+	// The game's language is the device's where the data holds its column; any other keeps the first.
+	void Awake()
+	{
+		switch (Application.systemLanguage)
+		{
+			case SystemLanguage.Chinese: Game.systemLanguage = eSYSTEMLANGUAGE.Chinese; break;
+			case SystemLanguage.English: Game.systemLanguage = eSYSTEMLANGUAGE.English; break;
+			case SystemLanguage.Japanese: Game.systemLanguage = eSYSTEMLANGUAGE.Japanese; break;
+		}
+	}
+
 	// Every text of the scene that carries a Language_StyleAttach gets the font and size of the
 	// language, and the words of its text id when it has one.
 	void Start()

@@ -84,10 +84,14 @@ namespace UnityEngine
         LinuxPlayer
     }
 
+    // The device's language: those the game tells apart, one it does not, and any other.
     public enum SystemLanguage
     {
-        Afrikaans,
-        English
+        Chinese,
+        English,
+        French,
+        Japanese,
+        Unknown
     }
 
     public sealed class iPhoneSettings
@@ -184,6 +188,7 @@ namespace UnityEngine
         public static string dataPath { get { return Directory.CreateDirectory(Host.dataPath).FullName; } }
         public static string persistentDataPath { get { return dataPath; } }
         public static RuntimePlatform platform { get { return Host.platform; } }
+        public static SystemLanguage systemLanguage { get { return Host.systemLanguage; } }
 
         public static AsyncOperation LoadLevelAsync(string levelName)
         {

@@ -54,16 +54,22 @@ public class OptionsTests : TestHost
 		Assert.False(new GameDataManager().gameData.settingsData.showTutorial);
 	}
 
+	// The device's language picks the column; one the data does not hold keeps Chinese.
 	[Theory]
-	[InlineData(eSYSTEMLANGUAGE.Chinese, "开始游戏")]
-	[InlineData(eSYSTEMLANGUAGE.English, "Start")]
-	[InlineData(eSYSTEMLANGUAGE.Japanese, "スタート")]
-	public void EachLanguageColumnGivesTheTextsAndFont(eSYSTEMLANGUAGE language, string start)
+	[InlineData(SystemLanguage.Chinese, eSYSTEMLANGUAGE.Chinese, "开始游戏", "www.baidu.com")]
+	[InlineData(SystemLanguage.English, eSYSTEMLANGUAGE.English, "Start", "www.google.com")]
+	[InlineData(SystemLanguage.Japanese, eSYSTEMLANGUAGE.Japanese, "スタート", "www.google.com")]
+	[InlineData(SystemLanguage.French, eSYSTEMLANGUAGE.Chinese, "开始游戏", "www.baidu.com")]
+	public void EachLanguageColumnGivesTheTextsAndFont(SystemLanguage device, eSYSTEMLANGUAGE language, string start, string probe)
 	{
-		Game.systemLanguage = language;
+		List<string> printed = new List<string>();
+		Host.output = printed.Add;
+		Host.systemLanguage = device;
 		Scene.Load();
 		Run(3.5f);
 
+		Assert.Equal(language, Game.systemLanguage);
+		Assert.Contains("no inet for http://" + probe + "/", printed);
 		Assert.Equal(start, Game.language_Setter.GetLanguageText(LanguageIndex.KaiShiYouXi));
 		SpriteText startText = Game.uiController.gameMainPage.transform.Find("Start/txt").GetComponent<SpriteText>();
 		Assert.Equal(start, startText.Text);

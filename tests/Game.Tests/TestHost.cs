@@ -25,6 +25,7 @@ public abstract class TestHost : IDisposable
 		Host.deviceType = DeviceType.Desktop;
 		Host.hosts.Clear();
 		Game.systemLanguage = eSYSTEMLANGUAGE.Chinese;
+		Host.systemLanguage = SystemLanguage.Chinese;
 		Host.output = text => { };
 		ConstantData.achieveNameAndCallbackFuncList.Clear();
 		ConstantData.languageList.Clear();
