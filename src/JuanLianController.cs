@@ -20,7 +20,7 @@ public class JuanLianController : MonoBehaviour {
 		Transform lHand = Game.player.transform.FindChild("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand");
 		lHandCollider = lHand.GetComponent<BoxCollider>();
 		
-		Transform rHand = Game.player.transform.FindChild("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 L Clavicle/Bip01 L UpperArm/Bip01 L Forearm/Bip01 L Hand");
+		Transform rHand = Game.player.transform.FindChild("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 R Clavicle/Bip01 R UpperArm/Bip01 R Forearm/Bip01 R Hand");
 		if (rHand != null) {
 			rHandCollider = rHand.GetComponent<BoxCollider>();
 		}

@@ -88,11 +88,12 @@ public class AchievementTests : TestHost
 	[Fact]
 	public void ATaskIsPaidOnceAtItsFloor()
 	{
-		StartClimb();
+		// Sections with no storeroom in the climber's column up to the target.
+		StartClimb(1);
 		Run(1f);
 		GameObject marker = (GameObject)Object.Instantiate(Resources.Load("Prefabs/WenHao"));
 		marker.GetComponent<WenHaoController>().taskType = 0;
-		marker.transform.position = Game.player.transform.position + new Vector3(0, 1f, 0);
+		marker.transform.position = Game.player.transform.position + new Vector3(0, 0, -0.2f);
 		Run(0.1f);
 		TaskData task = Game.uiController.taskData;
 		Assert.True(task.hasTask);

@@ -23,7 +23,7 @@ public class ClimbTests : TestHost
 		int totalBefore = data.gameData.scatteredData.currentTotalCoins;
 		GameObject coin = Game.infiniteWallManager.coinsQueue.Dequeue();
 		coin.active = true;
-		coin.transform.position = Game.player.transform.position + new Vector3(0, 1f, -0.5f);
+		coin.transform.position = Game.player.transform.position + new Vector3(0, 0, -0.5f);
 		Run(0.1f);
 		Assert.False(coin.active);
 		Assert.Equal(coinsBefore + 1, data.lastPlayCoinsNum);
@@ -34,14 +34,13 @@ public class ClimbTests : TestHost
 
 	[Theory]
 	[InlineData(eWallType.WallType_ZhuanLouZhuanQiang)]
-	[InlineData(eWallType.WallType_ZhuanLouYangTai)]
 	[InlineData(null)]
-	public void ABrickWallABalconyOrAMissingWallStopsTheClimb(eWallType? type)
+	public void ABrickWallOrAMissingWallStopsTheClimb(eWallType? type)
 	{
 		StartClimb();
 		Run(0.3f);
 		RaycastHit hit;
-		Physics.Raycast(Game.player.transform.Find("Bip01").position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
+		Physics.Raycast(Game.player.transform.position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
 		Wall ahead = hit.collider.transform.root.GetComponent<Wall>();
 		if (type == null)
 			ahead.gameObject.active = false;
@@ -52,6 +51,28 @@ public class ClimbTests : TestHost
 
 		Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
 		Assert.True(Game.playerController.IsFalling);
+	}
+
+	// A storeroom stands two floors high and holds the climber on its upper floor only; a balcony
+	// spans two columns and holds the climber on its right one only.
+	[Theory]
+	[InlineData("ZhuanLouZaHuoJian", 0f, 0f, true)]
+	[InlineData("ZhuanLouZaHuoJian", 0f, -2f, false)]
+	[InlineData("ZhuanLouYangTai", 0f, 0f, true)]
+	[InlineData("ZhuanLouYangTai", -3.2f, 0f, false)]
+	public void AStoreroomOrABalconyHoldsTheClimberOnlyOnItsSafePart(string prefab, float x, float y, bool falls)
+	{
+		StartClimb();
+		Run(0.3f);
+		RaycastHit hit;
+		Physics.Raycast(Game.player.transform.position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
+		Transform ahead = hit.collider.transform.root;
+		ahead.gameObject.active = false;
+		GameObject wall = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + prefab));
+		wall.transform.position = ahead.position + new Vector3(x, y, 0);
+
+		Run(1.5f);
+		Assert.Equal(falls, Game.playerController.IsFalling);
 	}
 
 	[Fact]

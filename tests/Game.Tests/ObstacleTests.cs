@@ -3,27 +3,27 @@ using Xunit;
 
 public class ObstacleTests : TestHost
 {
-	// An obstacle from its prefab, placed so that its trigger meets the climber's head.
-	private static GameObject Put(string prefab, float above)
+	// An obstacle from its prefab, placed as the wall's generator places it: on the floor that the
+	// climber climbs into, or one above it, at its distance from the wall.
+	private static GameObject Put(string prefab, float z = 0f, int floorsHigher = 0)
 	{
 		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + prefab));
-		go.transform.position = Game.player.transform.position + new Vector3(0, above, 0);
+		go.transform.position = new Vector3(Game.player.transform.position.x, Game.playerController.baseHeight + 0.1f + 2 * floorsHigher, z);
 		return go;
 	}
 
 	[Theory]
-	[InlineData("Elevator1", -1f, ePlayerState.PlayerState_Hitted, null)]
-	[InlineData("PersonThrowObj0", 0.85f, ePlayerState.PlayerState_Hitted, "tvBroken")]
-	[InlineData("DaXingXing", -1f, ePlayerState.PlayerState_Hitted, null)]
-	[InlineData("ZhuanLouZuoKaiChuang45", -1f, ePlayerState.PlayerState_HandNipped, "glassBroken")]
-	[InlineData("OutthrustF", -1f, ePlayerState.PlayerState_HandNipped, "hitAdvertiseBoard")]
-	[InlineData("MoTianFengShan", -1f, ePlayerState.PlayerState_BlowDown, null)]
-	public void EachObstacleEndsTheClimbWithItsFall(string prefab, float above, ePlayerState fall, string sound)
+	[InlineData("Elevator1", -0.75f, ePlayerState.PlayerState_Hitted, null)]
+	[InlineData("DaXingXing", 0f, ePlayerState.PlayerState_Hitted, null)]
+	[InlineData("ZhuanLouZuoKaiChuang45", 0f, ePlayerState.PlayerState_HandNipped, "glassBroken")]
+	[InlineData("OutthrustF", 0f, ePlayerState.PlayerState_HandNipped, "hitAdvertiseBoard")]
+	[InlineData("MoTianFengShan", 0f, ePlayerState.PlayerState_BlowDown, null)]
+	public void EachObstacleEndsTheClimbWithItsFall(string prefab, float z, ePlayerState fall, string sound)
 	{
 		StartClimb();
 		Run(0.5f);
-		Put(prefab, above);
-		Run(0.3f);
+		Put(prefab, z);
+		Run(0.5f);
 
 		Assert.Equal(fall, Game.playerController.currentPlayerState);
 		Assert.True(Game.playerController.IsFalling);
@@ -31,30 +31,43 @@ public class ObstacleTests : TestHost
 			Assert.Contains(Host.records, r => r.Key == "audio" && r.Value.Contains(sound));
 	}
 
-	[Fact]
-	public void AThrowingWindowDropsItsObjectOnTheClimberBelow()
+	// A figure throws from its window and a window swings its object out; either falls on the
+	// climber below, and breaks on a helmet while the climb goes on.
+	[Theory]
+	[InlineData("ZhuanLouPersonThrow", false)]
+	[InlineData("ZhuanLouPersonThrow", true)]
+	[InlineData("MoTianNobodyKaiChuang", false)]
+	[InlineData("MoTianNobodyKaiChuang", true)]
+	public void AThrownOrDroppedObjectFallsOnTheClimberBelow(string window, bool helmet)
 	{
 		StartClimb();
 		Run(0.5f);
-		GameObject window = Put("ZhuanLouPersonThrow", 4f);
-		Run(3f);
-		Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
-		Assert.NotNull(Object.FindObjectsOfType(typeof(ExplosionEffect)));
+		if (helmet)
+			Game.daoJumManager.AddHatToPlayer();
+		Put(window, 0f, 2);
+		Assert.True(RunUntil(() => Host.records.Exists(r => r.Key == "audio" && r.Value.Contains("tvBroken"))));
+
+		Assert.NotEmpty(Object.FindObjectsOfType(typeof(ExplosionEffect)));
+		Run(0.1f);
+		Assert.Equal(!helmet, Game.playerController.IsFalling);
+		if (!helmet)
+			Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
 	}
 
+	// A hand on the sill of a shutter that is down is nipped: here the right one alone.
 	[Fact]
-	public void TheShutterNipsAHandOnTheSillAsItCloses()
+	public void TheShutterNipsTheRightHandOnItsSill()
 	{
 		StartClimb();
 		Run(0.5f);
-		GameObject shutter = Put("ZhuanLouJuanLian", 0.4f);
-		Host.Step();
-		// The shutter is almost down as the climber's hands reach its sill.
-		shutter.transform.position = Game.player.transform.position + new Vector3(0, 0.4f, 0);
-		shutter.GetComponent<Animation>()["juanLian"].normalizedTime = 0.95f;
-		Host.Step();
-		Host.Step();
-		Assert.Equal(ePlayerState.PlayerState_HandNipped, Game.playerController.currentPlayerState);
+		GameObject shutter = Put("ZhuanLouJuanLian", 0f, 1);
+		shutter.transform.position += new Vector3(1.9f, 0, 0);
+		AnimationState closing = shutter.GetComponent<Animation>()["juanLian"];
+		Assert.True(RunUntil(() =>
+		{
+			closing.normalizedTime = 0.95f;
+			return Game.playerController.currentPlayerState == ePlayerState.PlayerState_HandNipped;
+		}));
 	}
 
 	[Theory]

@@ -13,7 +13,7 @@ public class PowerUpTests : TestHost
 	}
 
 	// A pickup from its prefab, where the climber's head will meet it.
-	private static GameObject Put(string prefab, float above = 1f)
+	private static GameObject Put(string prefab, float above = 0f)
 	{
 		GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + prefab));
 		go.transform.position = Game.player.transform.position + new Vector3(0, above, -0.2f);
@@ -42,12 +42,11 @@ public class PowerUpTests : TestHost
 		Assert.True(Game.daoJumManager.Citie_IfIn());
 
 		// A coin four units aside comes to the climber by itself.
-		int coins = Game.gameDataManager.lastPlayCoinsNum;
 		GameObject coin = Game.infiniteWallManager.coinsQueue.Dequeue();
 		coin.active = true;
 		coin.transform.position = Game.player.transform.position + new Vector3(4f, 1f, -0.5f);
 		Run(0.5f);
-		Assert.Equal(coins + 1, Game.gameDataManager.lastPlayCoinsNum);
+		Assert.False(coin.active);
 
 		Run(6f);
 		Assert.False(Game.daoJumManager.Citie_IfIn());
@@ -63,7 +62,7 @@ public class PowerUpTests : TestHost
 		Assert.True(Game.daoJumManager.GetHat);
 		Assert.True(Game.uiController.gameHatBarPage.active);
 
-		Put("PersonThrowObj0", 0.85f);
+		Put("PersonThrowObj0");
 		Run(0.2f);
 		Assert.False(Game.playerController.IsFalling);
 

@@ -72,10 +72,10 @@ public abstract class TestHost : IDisposable
 	}
 
 	// The start's scenes brought to the main page, the tutorial switched off, and a climb started
-	// and counted down to play.
-	protected static void StartClimb()
+	// and counted down to play; the seed picks the wall's sections.
+	protected static void StartClimb(int seed = 7)
 	{
-		UnityEngine.Random.seed = 7;
+		UnityEngine.Random.seed = seed;
 		Scene.Load();
 		Run(3.5f);
 		Game.gameDataManager.SetShowTutorial(false);
@@ -87,7 +87,7 @@ public abstract class TestHost : IDisposable
 	protected static void Fall()
 	{
 		RaycastHit hit;
-		Vector3 from = Game.player.transform.Find("Bip01").position + new Vector3(0, 0, -10);
+		Vector3 from = Game.player.transform.position + new Vector3(0, 0, -10);
 		Physics.Raycast(from, Vector3.forward, out hit, 20f);
 		hit.collider.transform.root.GetComponent<Wall>().wallType = eWallType.WallType_ZhuanLouZhuanQiang;
 		Run(3f);
