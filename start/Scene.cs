@@ -13,6 +13,7 @@ public static class Scene
 	static readonly string[][] loadingScene =
 	{
 		new[] { "LoadingScene\tLoadGameLevel" },
+		new[] { "LoadingPage", "LoadingPage:BackGround\t#FullfillObj", "LoadingPage:Logo\tUIButton(width=300)\t#FixedXYRate" },
 	};
 
 	// Game first, as the scene's script order has it.
@@ -29,6 +30,10 @@ public static class Scene
 			"UIController:gameOptionsPage/OptionsPage/SoundText\tSpriteText\tLanguage_StyleAttach(text_ID=2)",
 			"UIController:gameOptionsPage/OptionsPage/TutorialText\tSpriteText\tLanguage_StyleAttach(text_ID=3)",
 			"UIController:coinNumBtn/Text\tSpriteText",
+			"UIController:backGround\t#FullfillObj",
+			"UIController:taskPage\t#Strech",
+			"UIController:btnGameCenter\tUIButton(width=120)\t#FixedXYRate",
+			"UIController:pauseButton\tTransform(local=260,420,0)\tUIButton(width=80)\t#Pos4NoMove",
 			"UIController:IAPConfirmWindow\t!",
 			"UIController:jieZuXianDengBtn\tFlashController(flashTime=5)",
 			"UIController:pingBuQingYunBtn\tFlashController(flashTime=5)",
@@ -39,7 +44,7 @@ public static class Scene
 			"UIController:gameClubPage/GameClubScrollList/Mover/HuoJianBeiBaoItem/Text\tSpriteText\tLanguage_StyleAttach(text_IDs=47,48)",
 			"UIController:gameClubPage/GameClubScrollList/Mover/TouKuiDingZhiItem/CoinsNum/control_text\tSpriteText(text=10000)",
 			"UIController:gameClubPage/GameClubScrollList/Mover/JueSeYiZuItem/CoinsNum/control_text\tSpriteText(text=35000)" },
-		new[] { "AudioManager\t#AudioManager\tAudioSource\tAudioManager" },
+		new[] { "AudioManager\t#AudioManager\tAudioSource(playOnAwake=false)\tAudioManager", "AudioManager:jet\tAudioSource(playOnAwake=false)" },
 		new[] { "www\tWWW_Communication" },
 		new[] { "Main Camera\t#MainCamera\tCamera\tCameraSmoothFollow" },
 		new[] { "GUI" },
@@ -62,14 +67,18 @@ public static class Scene
 		Build(loadingScene);
 	}
 
+	// As Unity loads a scene: all its objects, wired, before any of them wakes.
 	static void Build(string[][] roots)
 	{
-		List<GameObject> made = new List<GameObject>();
-		foreach (string[] lines in roots)
-			made.Add((GameObject)Object.Instantiate(Host.Template(new List<string>(lines))));
-		foreach (GameObject root in made)
-			foreach (Component c in root.GetComponentsInChildren<Component>())
-				Wire(c);
+		Host.BuildScene(() =>
+		{
+			List<GameObject> made = new List<GameObject>();
+			foreach (string[] lines in roots)
+				made.Add((GameObject)Object.Instantiate(Host.Template(new List<string>(lines))));
+			foreach (GameObject root in made)
+				foreach (Component c in root.GetComponentsInChildren<Component>())
+					Wire(c);
+		});
 	}
 
 	static void Wire(Component c)

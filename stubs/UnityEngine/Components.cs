@@ -98,6 +98,7 @@ namespace UnityEngine
     {
         public float volume = 1f;
         public AudioClip clip;
+        public bool playOnAwake = true;
         private bool playing;
 
         public bool isPlaying { get { return playing; } }
