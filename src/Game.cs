@@ -76,6 +76,7 @@ public class Game : MonoBehaviour
         Game.audioManager = (AudioManager)GameObject.FindWithTag("AudioManager").GetComponent("AudioManager");
 		Game.language_Setter = GameObject.Find("Lang_Setter").GetComponent<Language_Setter>();
 		Game.www_Communication = GameObject.Find("www").GetComponent<WWW_Communication>();
+		Game.skillManager = GameObject.Find("SkillManager").GetComponent<SkillManager>();
 
         Initialize();
         activeQueue = new ActiveQueue();
@@ -105,6 +106,7 @@ public class Game : MonoBehaviour
         Game.activeQueue.ClearQueue();
         Game.gameDataManager.ReStart();
         Game.daoJumManager.Reset();
+        Game.skillManager.Restart();
         ResetTime();
 		infiniteWallManager.Property_ResetTargetTime();
         Game.uiController.Restart();

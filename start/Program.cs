@@ -3,6 +3,7 @@
 //   key A|D|W|Escape      the key held for one frame
 //   wait SECONDS          the frames of that many seconds of play
 //   send OBJECT METHOD [ARG]   a button press or a native callback: METHOD called on OBJECT
+//   click CAPTION         the on-screen (OnGUI) button of that caption pressed in the next frame
 //   show [PATH]           the active objects below PATH (all texts when no PATH) as the screen shows them
 //   quit
 using System;
@@ -48,13 +49,17 @@ public static class Program
 					target.SendMessage(words[2], words.Length > 3 ? words[3] : null, SendMessageOptions.RequireReceiver);
 				Host.Step();
 				break;
+			case "click":
+				Host.guiPress = line.Trim().Substring(6);
+				Host.Step();
+				break;
 			case "show":
 				Console.Write(View.Show(words.Length > 1 ? line.Trim().Substring(5) : null));
 				break;
 			case "quit":
 				return;
 			default:
-				Console.WriteLine("commands: key A|D|W|Escape, wait SECONDS, send OBJECT METHOD [ARG], show [PATH], quit");
+				Console.WriteLine("commands: key A|D|W|Escape, wait SECONDS, send OBJECT METHOD [ARG], click CAPTION, show [PATH], quit");
 				break;
 			}
 		}

@@ -58,6 +58,8 @@ public static class Scene
 		new[] { "FT\tuseFT" },
 		new[] { "NewVersion\t_newVersion" },
 		new[] { "Tutorial\t_tutorial" },
+		new[] { "SkillManager\tSkillManager" },
+		new[] { "EnergyBar\tUIProgressBar\tPlayer" },
 	};
 
 	public static void Load()

@@ -1,5 +1,5 @@
 // What the screen would show, as text: the active objects not on the hidden layer (10), with the
-// texts, values and states of their controls.
+// texts, values and states of their controls, and what OnGUI drew.
 using System.Text;
 using UnityEngine;
 
@@ -13,6 +13,8 @@ public static class View
 			foreach (Transform t in Object.FindObjectsOfType(typeof(Transform)))
 				if (t.parent == null)
 					Walk(t, t.name, true, screen);
+			foreach (string drawn in Host.guiShown)
+				screen.AppendLine("OnGUI " + drawn);
 		}
 		else if (GameObject.Find(path) == null)
 			screen.AppendLine("no object " + path);

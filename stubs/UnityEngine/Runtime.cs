@@ -260,10 +260,23 @@ namespace UnityEngine
         }
     }
 
+    // What OnGUI draws this frame is kept as captions for the host; a button answers true once
+    // when the host presses its caption.
     public sealed class GUI
     {
-        public static bool Button(Rect position, string text) { return false; }
-        public static void Label(Rect position, string text) { }
+        public static bool Button(Rect position, string text)
+        {
+            Host.guiShown.Add("button " + text);
+            if (Host.guiPress != text)
+                return false;
+            Host.guiPress = null;
+            return true;
+        }
+
+        public static void Label(Rect position, string text)
+        {
+            Host.guiShown.Add("label " + text);
+        }
     }
 
     public sealed class Gizmos

@@ -72,6 +72,38 @@ public class PowerUpTests : TestHost
 		Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
 	}
 
+	private static void Click(string caption)
+	{
+		Host.guiPress = caption;
+		Host.Step();
+	}
+
+	// The on-screen skill buttons of the items owned spend 50 of the 300 energy a climb starts with.
+	[Fact]
+	public void TheSkillButtonsSpendTheClimbsEnergy()
+	{
+		StartClimb();
+		Levels(1);
+		Host.Step();
+		Assert.Equal(new[] { "button Off", "button Magnet", "button hat", "button Rocket", "label Energy: 300" }, Host.guiShown);
+
+		Click("Off");
+		Click("Magnet");
+		Assert.Contains("button On", Host.guiShown);
+		Assert.True(Game.daoJumManager.Citie_IfIn());
+		Click("hat");
+		Assert.True(Game.daoJumManager.GetHat);
+		Click("Rocket");
+		Host.Step();
+		Assert.Equal(ePlayerState.PlayerState_Flying, Game.playerController.currentPlayerState);
+		Assert.Contains("label Energy: 150", Host.guiShown);
+		Assert.Equal(150 / 300f, GameObject.Find("EnergyBar").GetComponent<UIProgressBar>().Value, 3);
+
+		Game.skillManager.energy = 40;
+		Click("Magnet");
+		Assert.Contains("label Energy: 40", Host.guiShown);
+	}
+
 	[Fact]
 	public void TheRocketFliesToTheSafeFloorsAndLands()
 	{
