@@ -39,9 +39,7 @@ public class ClimbTests : TestHost
 	{
 		StartClimb();
 		Run(0.3f);
-		RaycastHit hit;
-		Physics.Raycast(Game.player.transform.position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
-		Wall ahead = hit.collider.transform.root.GetComponent<Wall>();
+		Wall ahead = WallAhead();
 		if (type == null)
 			ahead.gameObject.active = false;
 		else
@@ -64,12 +62,10 @@ public class ClimbTests : TestHost
 	{
 		StartClimb();
 		Run(0.3f);
-		RaycastHit hit;
-		Physics.Raycast(Game.player.transform.position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
-		Transform ahead = hit.collider.transform.root;
+		Wall ahead = WallAhead();
 		ahead.gameObject.active = false;
 		GameObject wall = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + prefab));
-		wall.transform.position = ahead.position + new Vector3(x, y, 0);
+		wall.transform.position = ahead.transform.position + new Vector3(x, y, 0);
 
 		Run(1.5f);
 		Assert.Equal(falls, Game.playerController.IsFalling);

@@ -83,13 +83,18 @@ public abstract class TestHost : IDisposable
 		Run(3.1f);
 	}
 
+	// The wall at the climber's spot, which the next step stands on.
+	protected static Wall WallAhead()
+	{
+		RaycastHit hit;
+		Physics.Raycast(Game.player.transform.position + new Vector3(0, 0, -10), Vector3.forward, out hit, 20f);
+		return hit.collider.transform.root.GetComponent<Wall>();
+	}
+
 	// The wall at the climber's spot turns to brick, so the next step fails and the climber falls.
 	protected static void Fall()
 	{
-		RaycastHit hit;
-		Vector3 from = Game.player.transform.position + new Vector3(0, 0, -10);
-		Physics.Raycast(from, Vector3.forward, out hit, 20f);
-		hit.collider.transform.root.GetComponent<Wall>().wallType = eWallType.WallType_ZhuanLouZhuanQiang;
+		WallAhead().wallType = eWallType.WallType_ZhuanLouZhuanQiang;
 		Run(3f);
 	}
 
