@@ -1231,10 +1231,11 @@ public class InfiniteWallManager : MonoBehaviour
 					if(elevator1StaticQueue.Count > 0)
 					{
 						elevator1 = elevator1StaticQueue.Dequeue();
+						Game.activeQueue.AddObj(elevator1);
 					}
 					else
 					{
-						elevator1 = GameObject.Instantiate(outthrustPrefabs[outthrustIndex]) as GameObject;
+						elevator1 = GameObject.Instantiate(outthrustPrefabs[3]) as GameObject;
 					}
 					elevator1.transform.position = new Vector3(personThrowObjPos.x,personThrowObjPos.y,-0.75f);
 				}
@@ -1244,10 +1245,11 @@ public class InfiniteWallManager : MonoBehaviour
 					if(elevator2StaticQueue.Count > 0)
 					{
 						elevator2 = elevator2StaticQueue.Dequeue();
+						Game.activeQueue.AddObj(elevator2);
 					}
 					else
 					{
-						elevator2 = GameObject.Instantiate(outthrustPrefabs[outthrustIndex]) as GameObject;
+						elevator2 = GameObject.Instantiate(outthrustPrefabs[4]) as GameObject;
 					}
 					elevator2.transform.position = new Vector3(personThrowObjPos.x+1.6f,personThrowObjPos.y,-0.75f);
 				}

@@ -52,12 +52,14 @@ public class ClimbTests : TestHost
 	}
 
 	// A storeroom stands two floors high and holds the climber on its upper floor only; a balcony
-	// spans two columns and holds the climber on its right one only.
+	// spans two columns and holds the climber on its right one only; a two-floor wall holds the
+	// climber on its upper floor too.
 	[Theory]
 	[InlineData("ZhuanLouZaHuoJian", 0f, 0f, true)]
 	[InlineData("ZhuanLouZaHuoJian", 0f, -2f, false)]
 	[InlineData("ZhuanLouYangTai", 0f, 0f, true)]
 	[InlineData("ZhuanLouYangTai", -3.2f, 0f, false)]
+	[InlineData("MiGong2", 0f, -2f, false)]
 	public void AStoreroomOrABalconyHoldsTheClimberOnlyOnItsSafePart(string prefab, float x, float y, bool falls)
 	{
 		StartClimb();

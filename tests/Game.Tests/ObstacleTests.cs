@@ -31,6 +31,30 @@ public class ObstacleTests : TestHost
 			Assert.Contains(Host.records, r => r.Key == "audio" && r.Value.Contains(sound));
 	}
 
+	// A section's H cell puts a long static elevator, from its pool or, the pool empty, a new one,
+	// on that room's floor, where it shows and knocks the climber off.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AStaticElevatorFromTheSectionDataEndsTheClimb(bool poolEmpty)
+	{
+		StartClimb();
+		Run(0.5f);
+		InfiniteWallManager walls = Game.infiniteWallManager;
+		if (poolEmpty)
+			walls.elevator1StaticQueue.Clear();
+		int generated = walls.floorCountData.globalFloorCount;
+		walls.floorCountData.globalFloorCount = (int)System.Math.Round((Game.playerController.baseHeight + 0.1f) / 2f);
+		int room = (int)System.Math.Round((Game.player.transform.position.x - walls.CurrentGenerateSection.xOffset) / 3.2f);
+		typeof(InfiniteWallManager).GetMethod("GenerateOneRoom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.Invoke(walls, new object[] { room, (int)WallAhead().wallType + "+H" });
+		walls.floorCountData.globalFloorCount = generated;
+		Run(0.5f);
+
+		Assert.Contains(Object.FindObjectsOfType(typeof(ElevatorControler)), e => ((ElevatorControler)e).elevatorType == eElevatorType.ElevatorType_StaticElevator1);
+		Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
+	}
+
 	// A figure throws from its window and a window swings its object out; either falls on the
 	// climber below, and breaks on a helmet while the climb goes on.
 	[Theory]
