@@ -60,7 +60,7 @@ public class ClimbTests : TestHost
 	[InlineData("ZhuanLouYangTai", 0f, 0f, true)]
 	[InlineData("ZhuanLouYangTai", -3.2f, 0f, false)]
 	[InlineData("MiGong2", 0f, -2f, false)]
-	public void AStoreroomOrABalconyHoldsTheClimberOnlyOnItsSafePart(string prefab, float x, float y, bool falls)
+	public void AStoreroomABalconyOrATallWallHoldsTheClimberOnlyOnItsSafePart(string prefab, float x, float y, bool falls)
 	{
 		StartClimb();
 		Run(0.3f);
