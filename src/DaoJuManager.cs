@@ -125,10 +125,10 @@ public class DaoJuManager : MonoBehaviour {
         try
         {
             hatController.Reset();
-            hatController.getHat = true;
-            // The item level is 1-based, so level 1 reads index 0. A level of 0 throws, and the
-            // empty catch below swallows it, leaving getHat true with no hat attached.
+            // The item level is 1-based, so level 1 reads index 0. A level of 0 throws before
+            // getHat is set, and the empty catch below swallows it, so no hat is worn.
             hatController.keepTime = ConstantData.hatLastTime[Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel - 1];
+            hatController.getHat = true;
             hatController.flashTime = 3.0f;
             hatController.hat = Instantiate(Resources.Load("Prefabs/HatDaoJu/Hat" + Game.gameDataManager.gameData.touKuiStatus.Get_HatEquipedID().ToString())) as GameObject;
             hatController.hat.name = "Hat";
@@ -218,6 +218,11 @@ public class DaoJuManager : MonoBehaviour {
 	
     public void Citie_Get()
     {
+        // With no magnet level bought there is no magnet time to read.
+        if (Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel == 0)
+        {
+            return;
+        }
         citieTime = ConstantData.ciTieValue[Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel - 1];
         // A fresh pickup refills the timer but keeps the existing effect, so only one effect
         // object exists at a time.
@@ -287,10 +292,10 @@ public class DaoJuManager : MonoBehaviour {
             Game.daoJumManager.huoJianBagController.getHuoJianBag = true;
             playerController.PushImmediateCommand(ePlayerCommand.PlayerCommand_Fly);
             Game.daoJumManager.huoJianBagController.flyV = 25;
-            if (!Game.playerController.isUsingZhuangBei)
+            // Level 0 skips the safe-landing count, which avoids an index of -1, as the trigger
+            // version does.
+            if (!Game.playerController.isUsingZhuangBei && Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel > 0)
             {
-                // The safe-landing floor count comes from a 1-based item level, so level 0 fails
-                // here. The trigger version checks for it, this one does not.
                 Game.infiniteWallManager.SetSafeLandFloorCount(ConstantData.huoJianBeiBaoFlyFloorNum[Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel - 1]);
             }
 

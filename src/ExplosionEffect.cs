@@ -51,9 +51,9 @@ public class ExplosionEffect : MonoBehaviour
                 {
                     frame = -100;
                 }
-                // Frames 6 and up fade to alpha 0.3, frames up to 2 are dimmed, and the rest are
-                // full white.
-                if (frame >= 6)
+                // Frames 6 and up (the last one now marked -100) fade to alpha 0.3, frames up to 2
+                // are dimmed, and the rest are full white.
+                if (frame >= 6 || frame < 0)
                 {
                     renderer.material.color = new Color(0.7f, 0.7f, 0.7f, 0.3f);
                 }

@@ -317,9 +317,9 @@ public class Game : MonoBehaviour
         
         MSGSub ms = Game.gameDataManager.gameData.wwwRecord;
         int s1 = 0;
-        // isAndroid is true for every AppID except the two listed, and the iOS-named per-language
-        // switches are read on that branch.
-        if (isAndroid())
+        // isAndroid is true for every AppID except the two listed; the iOS builds read the
+        // per-language switches and Android the one Android switch.
+        if (!isAndroid())
         {
             switch (a)
             {

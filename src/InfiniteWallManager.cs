@@ -1148,7 +1148,7 @@ public class InfiniteWallManager : MonoBehaviour
 				//生成相应的物体
 				int outthrustIndex = (int)(Convert.ToChar(strs[1][0])-'A');
 				// The letters A to C all place two coins, one at 1 and one at roomHeight above the
-				// floor; the letter sets which prefab is used only when the coin pool is empty.
+				// floor, from the coin pool or, when it is empty, new from the coin prefab.
 				if(outthrustIndex < 3)//金币
 				{
 					GameObject coin = null;
@@ -1159,7 +1159,7 @@ public class InfiniteWallManager : MonoBehaviour
 					}
 					else
 					{
-						coin = GameObject.Instantiate(outthrustPrefabs[outthrustIndex]) as GameObject;
+						coin = GameObject.Instantiate(outthrustPrefabs[0]) as GameObject;
 					}
 					coin.transform.position = new Vector3(personThrowObjPos.x,personThrowObjPos.y + roomHeight,-0.5f);
 					
@@ -1170,7 +1170,7 @@ public class InfiniteWallManager : MonoBehaviour
 					}
 					else
 					{
-						coin = GameObject.Instantiate(outthrustPrefabs[outthrustIndex]) as GameObject;
+						coin = GameObject.Instantiate(outthrustPrefabs[0]) as GameObject;
 					} 
 					coin.transform.position = new Vector3(personThrowObjPos.x,personThrowObjPos.y + 1f,-0.5f);
 				}

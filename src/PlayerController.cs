@@ -112,6 +112,8 @@ public class PlayerController : MonoBehaviour
 			new AnimationBaseData (7, "climbL", 0f, .65f, -3.2f, 2f));
 		animationBaseDataDic.Add ("climbR",
 			new AnimationBaseData (8, "climbL", 0f, .65f, 3.2f, 2f));
+		animationBaseDataDic.Add ("slowClimb",
+			new AnimationBaseData (9, "slowClimb", 0.25f, 0.45f, 0f, 6f));
 
 		Transform head_collider = transform.FindChild ("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head");
 		// Unity sends trigger events only when one side has a Rigidbody. Gravity is off so the

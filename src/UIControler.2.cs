@@ -671,9 +671,11 @@ public partial class UIControler : MonoBehaviour
                 iTween.MoveTo(louCengTiShi, new Vector3(posX, posY, -9000), 0.75f);
             }
         }
-        else if (!isLouCengTiShiShowing && Game.gameDataManager.lastPlayFloorsNum % 50 == 0 && Game.gameDataManager.lastPlayFloorsNum > 0)
+        else if (!isLouCengTiShiShowing && Game.gameDataManager.lastPlayFloorsNum % 50 == 0 && Game.gameDataManager.lastPlayFloorsNum > 0
+                 && Game.gameDataManager.lastPlayFloorsNum != louCengTiShiFloor)
         {
             isLouCengTiShiShowing = true;
+            louCengTiShiFloor = Game.gameDataManager.lastPlayFloorsNum;
             louCengTiShiTime = 0.0f;
             SpriteText floorNum = louCengTiShi.transform.FindChild("LouCengNum").GetComponent<SpriteText>();
             floorNum.Text = Game.gameDataManager.lastPlayFloorsNum.ToString();

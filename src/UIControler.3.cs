@@ -549,9 +549,10 @@ public partial class UIControler : MonoBehaviour
 		GameObject playerAvatar = gameMainPage.transform.FindChild("PlayerAvartar").gameObject;	
 		
 			// The avatar always starts at -99 here, whatever the character, so the other
-			// characters jump to that x before sliding out.
+			// characters jump to that x before sliding out. Its y is divided by ScaleRate, as in
+			// the show methods.
 			posX = -99*screen_X_Ratio_Pos; 
-			posY = -199*screen_Y_Ratio_Pos;		
+			posY = -199*screen_Y_Ratio_Pos / ScaleRate;		
 		playerAvatar.transform.position = new Vector3(posX, posY, playerAvatar.transform.position.z);
 		
 			posX = -599*screen_X_Ratio_Pos; 
@@ -560,8 +561,7 @@ public partial class UIControler : MonoBehaviour
 		GameObject start = gameMainPage.transform.FindChild("Start").gameObject;		
 		
 			posX = 177*screen_X_Ratio_Pos; 
-			// In this method the ScaleRate division applies to Start's y instead of the avatar's.
-			posY = -102*screen_Y_Ratio_Pos / ScaleRate;		
+			posY = -102*screen_Y_Ratio_Pos;		
 		start.transform.position = new Vector3(posX, posY, start.transform.position.z);
 			
 			posX = 677*screen_X_Ratio_Pos; 

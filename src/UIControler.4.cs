@@ -36,9 +36,7 @@ public partial class UIControler : MonoBehaviour
 			posX = 235f * screen_X_Ratio_Pos;
 			posY = 66f * screen_Y_Ratio_Pos;
 			_temp.transform.position = new Vector3(posX, posY, _temp.transform.position.z);
-			// This X position is scaled by the Y ratio, unlike the other elements. On screens with
-			// different ratios it ends up somewhere other than 500 units further out.
-			posX = 735f * screen_Y_Ratio_Pos;
+			posX = 735f * screen_X_Ratio_Pos;
 			iTween.MoveTo(_temp, iTween.Hash("position", new Vector3(posX, posY, _temp.transform.position.z), "time", 0.3f * Time.timeScale, "delay", showMenuDelayTimer * 0.0f * Time.timeScale, "easetype", iTween.EaseType.linear));
         }
         

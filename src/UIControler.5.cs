@@ -452,7 +452,9 @@ public partial class UIControler : MonoBehaviour
     void UpdateYouBeat(SpriteText txt)
     {
         int percentage = GetYouBeatPercentage();
-        // In English a 100% result gets a smaller font size.
+        // In English a 100% result gets a smaller font size; any other result the page's own.
+        if (youBeatCharacterSize == 0) youBeatCharacterSize = txt.characterSize;
+        txt.SetCharacterSize(youBeatCharacterSize);
         if (percentage == 100 && Game.systemLanguage == eSYSTEMLANGUAGE.English)
         {
             txt.SetCharacterSize(36);

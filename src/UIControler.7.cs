@@ -366,7 +366,7 @@ public partial class UIControler : MonoBehaviour {
 			
 			SpriteText txt = (gameMainPage.transform.FindChild("GetCoin/txt")).GetComponent<SpriteText>();
 			txt.Text = ConstantData.languageList[98].text[(int)Game.systemLanguage];
-			posX = 468f * screen_Y_Ratio_Pos;
+			posX = 468f * screen_X_Ratio_Pos;
 			posY = 35f * screen_Y_Ratio_Pos;
 			// The tween time is multiplied by Time.timeScale, and on completion
 			// OnPressedMainPageMoney_Finished is called on this object to remove the button.

@@ -71,6 +71,7 @@ public partial class UIControler : MonoBehaviour
 	public float pauseBaseTime;
 	private bool isLouCengTiShiShowing;
 	private float louCengTiShiTime;
+	private int louCengTiShiFloor;
 
 	private bool isTaskPageShowing;
 	private float taskPageShowTime;
@@ -152,6 +153,8 @@ public partial class UIControler : MonoBehaviour
 	private float coinN;
 	private float floorN;
 	private float scoreN;
+	private float youBeatCharacterSize;
+	private Vector3? rebornAvartarPos;
 
 	private float coinStep = 1;
 	private float floorStep = 1;
@@ -572,6 +575,7 @@ public partial class UIControler : MonoBehaviour
 		// The countdown starts from 3 seconds on every run.
 		countDownTime = 3;
 		louCengTiShiTime = 0;
+		louCengTiShiFloor = 0;
 		taskScoreAward = 0;
 
 		Game.daoJumManager.Reset();
@@ -675,6 +679,9 @@ public partial class UIControler : MonoBehaviour
 	public void UpdatePlayerAvartarViewSubDie(UIButton playerAvartar , Rect UVRect, float x1, float y1, float x2, float y2)  
 	{
 		playerAvartar.controlIsEnabled = false;
+		// YiZu and NinJa are shifted from the portrait's place in the page, not from the last shift.
+		if(rebornAvartarPos == null) rebornAvartarPos = playerAvartar.transform.localPosition;
+		playerAvartar.transform.localPosition = rebornAvartarPos.Value;
 		
 		Texture2D charTexture = null;
 		

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Bridges to the native side: Android calls go to the player activity by JNI, the rest by
-/// __Internal imports, and all skip desktop.
+/// Bridges to the native side: Android calls go to the player activity by JNI and skip desktop;
+/// the rest go by __Internal imports, which only the iOS player has.
 /// </summary>
 public static class internalAMW
 {
@@ -35,8 +35,8 @@ public static class internalAMW
 	/// </summary>
 	public static void sendFlurryLog(string log){
 		if (SystemInfo.deviceType != DeviceType.Desktop) {
-			AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
+			using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 			if (jo != null) {
 				jo.Call("sendLog",log);
 			}
@@ -49,8 +49,8 @@ public static class internalAMW
             Debug.Log("BuyCoin");
             if (SystemInfo.deviceType != DeviceType.Desktop)
             {
-                      AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
-                      AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+                      using AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
+                      using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
                       if (jo != null)
                       {
                         jo.Call("buyCoin", type);
@@ -72,10 +72,10 @@ public static class internalAMW
 	public static void ShowBannerAd()
 	{
 		if (SystemInfo.deviceType != DeviceType.Desktop){
-			AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
+			using AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
 			if(jc != null)
 			{
-				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");		
+				using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");		
 				if (jo != null){
 					// The activity method takes one string; "abc" is only a filler argument.
 					jo.Call("showBannerAd","abc");
@@ -87,10 +87,10 @@ public static class internalAMW
 	public static void HideBannerAd()
 	{
 		if (SystemInfo.deviceType != DeviceType.Desktop){
-			AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
+			using AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
 			if(jc != null)
 			{
-				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");		
+				using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");		
 				if (jo != null){
 					jo.Call("hideBannerAd","abc");
 				}
@@ -107,8 +107,8 @@ public static class internalAMW
 	public static void ShowPelnevioFullAd()
 	{
 		if (SystemInfo.deviceType != DeviceType.Desktop){
-			AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");		
+			using AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
+			using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");		
 			if (jo != null){
 				jo.Call("showFullAd","abc");
 			}
@@ -132,28 +132,28 @@ public static class internalAMW
 	
 	public static void NewVersion(string title,string content)
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop){
+		if (Application.platform == RuntimePlatform.IPhonePlayer){
 			_NewVersion(title,content);
 		}
 	}
 	
 	public static void ShowRateWindow()
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop){
+		if (Application.platform == RuntimePlatform.IPhonePlayer){
 			_ShowRateWindow();
 		}
 	}
 	
 	public static void ShowLimei()
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop){
+		if (Application.platform == RuntimePlatform.IPhonePlayer){
 			_ShowLimei();
 		}
 	}
 
 	public static void CheckMoneyLimei()
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
 			_CheckMoneyLimei();
 		}
@@ -164,7 +164,7 @@ public static class internalAMW
 			// Not shown while the club or IAP page is open, so the ad never covers the shop.
 			if(Game.gameState != eGameState.GameState_ShowClubPage && Game.gameState != eGameState.GameState_ShowIAPPage)
 			{
-				if (SystemInfo.deviceType != DeviceType.Desktop)
+				if (Application.platform == RuntimePlatform.IPhonePlayer)
 				{
 					_ShowChartboost();
 				}
@@ -174,7 +174,7 @@ public static class internalAMW
 	public static void ShowFlurryAd()
 	{
 
-			if (SystemInfo.deviceType != DeviceType.Desktop)
+			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
 				_ShowFlurryAd();
 			}

@@ -15,21 +15,21 @@ public class internalFT : MonoBehaviour
 	/// </summary>
 	public static void Facebook_Show()
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop){
+		if (Application.platform == RuntimePlatform.IPhonePlayer){
 			_Facebook_Show(Game.gameDataManager.lastPlayFloorsNum);
 		}
 	}
 	
 	public static void Twitter_Show()
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop){
+		if (Application.platform == RuntimePlatform.IPhonePlayer){
 			_Twitter_Show(Game.gameDataManager.lastPlayFloorsNum);
 		}
 	}
 
 	public static void SetLanguage()
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop){
+		if (Application.platform == RuntimePlatform.IPhonePlayer){
 			_SetLanguage();
 		}
 	}

@@ -23,7 +23,7 @@ public static class internalFlurry
 	
 	public static void Flurry_Launch_App()
 	{	
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			// Sends local time of day in minutes since midnight, e.g. 14:30 gives 870.
 			int launchTime = System.DateTime.Now.Hour*60 + System.DateTime.Now.Minute;
@@ -36,7 +36,7 @@ public static class internalFlurry
 	/// </summary>
 	public static void Flurry_GameOver(int coin, float timeLength, int id, int rebornTimes, string floorNumRangeText, int floorTableID)
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			_Flurry_GameOver(coin, timeLength, id, rebornTimes, floorNumRangeText, floorTableID);
 		}
@@ -44,7 +44,7 @@ public static class internalFlurry
 
 	public static void Flurry_Reborn(int id, string floorNumRangeText, int floorTableID)
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			_Flurry_Reborn(id, floorNumRangeText, floorTableID);
 		}
@@ -55,7 +55,7 @@ public static class internalFlurry
 	/// </summary>
 	public static void Flurry_IAP_SucceedeNoServer(string par_title, string par_content)
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			_Flurry_IAP_SucceedeNoServer(par_title, par_content);
 		}
@@ -63,7 +63,7 @@ public static class internalFlurry
 	
 	public static void Flurry_IAP_Try(string par_title, string par_content)
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			_Flurry_IAP_Try(par_title, par_content);
 		}
@@ -71,7 +71,7 @@ public static class internalFlurry
 	
 	public static void Flurry_IAP_Succeeded(string par_title, string par_content)
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			_Flurry_IAP_Succeeded(par_title, par_content);
 		}
@@ -79,7 +79,7 @@ public static class internalFlurry
 	
 	public static void Flurry_IAP_Fail(string par_title, string par_content)
 	{
-		if (SystemInfo.deviceType != DeviceType.Desktop)
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			_Flurry_IAP_Fail(par_title, par_content);
 		}

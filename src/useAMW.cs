@@ -20,8 +20,8 @@ public class useAMW : MonoBehaviour
 	public void MoreGame()
 	{
 		Debug.Log("AndroidJavaClass: ");
-		AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
-		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass jc = new AndroidJavaClass("com.dalvivex.crazyclimber.UnityPlayerNativeActivity");
+		using AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		if (jo != null)
 		{			
 			Debug.Log("hideBannerAd: ");

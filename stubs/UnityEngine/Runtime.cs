@@ -322,10 +322,12 @@ namespace UnityEngine
 
     // The Android side: the player activity records each call it gets. Its store never pays by
     // itself: only a test's own call to PayCoinPack sends the payment message the activity would.
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         internal string className;
         private static object coinPackAsked;
+
+        public void Dispose() { }
 
         public void Call(string methodName, params object[] args)
         {

@@ -101,6 +101,31 @@ public class ClimbTests : TestHost
 		}
 		Run(1f);
 		Assert.Equal(x + 3.2f, Game.player.transform.position.x, 3);
+
+		// The slow prepare climb gives way to a command that comes early in it.
+		player.PushImmediateCommand(ePlayerCommand.PlayerCommand_Prepare);
+		Host.Step();
+		Assert.Equal(ePlayerState.PlayerState_Preparing, player.currentPlayerState);
+		player.PushCommand(ePlayerCommand.PlayerCommand_ClimbUp);
+		Host.Step();
+		Host.Step();
+		Assert.Equal(ePlayerState.PlayerState_ClimbUp, player.currentPlayerState);
+	}
+
+	// A coin cell puts two coins on its room, new ones from the coin prefab once the pool is empty.
+	[Fact]
+	public void ACoinCellPutsTwoCoinsWhenThePoolIsEmpty()
+	{
+		StartClimb();
+		InfiniteWallManager walls = Game.infiniteWallManager;
+		walls.coinsQueue.Clear();
+		int coins = Object.FindObjectsOfType(typeof(Coin)).Length;
+		int elevators = Object.FindObjectsOfType(typeof(ElevatorControler)).Length;
+		typeof(InfiniteWallManager).GetMethod("GenerateOneRoom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.Invoke(walls, new object[] { 1, (int)WallAhead().wallType + "+B" });
+
+		Assert.Equal(coins + 2, Object.FindObjectsOfType(typeof(Coin)).Length);
+		Assert.Equal(elevators, Object.FindObjectsOfType(typeof(ElevatorControler)).Length);
 	}
 
 	[Fact]

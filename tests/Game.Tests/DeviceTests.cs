@@ -20,10 +20,12 @@ public class DeviceTests : TestHost
 		Run(1f);
 	}
 
+	// An Android phone has the activity and none of the iOS plug-ins.
 	[Fact]
 	public void ARunsAdsAndEventsGoToTheDeviceInOrder()
 	{
 		Host.deviceType = DeviceType.Handheld;
+		Host.platform = RuntimePlatform.Android;
 		int native = NativeCalls().Length;
 		ClimbFallAndGiveUp();
 
@@ -32,15 +34,18 @@ public class DeviceTests : TestHost
 		string[] expected = { "hideBannerAd(abc)", "sendLog(start_game)", "showBannerAd(abc)", "hideBannerAd(abc)", "showFullAd(abc)" };
 		Assert.Equal(expected, android.Skip(android.Count - expected.Length));
 		Assert.Contains("sendLog(start_game)", android);
-		Assert.Contains("_Flurry_GameOver(" + Game.gameDataManager.lastPlayCoinsNum + ", ", NativeCalls().Substring(native));
+		Assert.Equal(native, NativeCalls().Length);
 	}
 
 	[Fact]
 	public void TheScoresAreReportedAtGameOver()
 	{
 		Host.deviceType = DeviceType.Handheld;
+		Host.platform = RuntimePlatform.IPhonePlayer;
+		int native = NativeCalls().Length;
 		ClimbFallAndGiveUp();
 		GameDataManager data = Game.gameDataManager;
+		Assert.Contains("_Flurry_GameOver(" + data.lastPlayCoinsNum + ", ", NativeCalls().Substring(native));
 		string board = ConstantData.AppString + ".leaderboard.";
 		Assert.Equal(new[] { board + "1 " + data.lastPlayScore, board + "2 " + data.lastPlayCoinsNum, board + "3 " + data.lastPlayFloorsNum },
 			Calls("Social.ReportScore"));

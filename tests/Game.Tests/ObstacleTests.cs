@@ -68,7 +68,10 @@ public class ObstacleTests : TestHost
 		StartClimb();
 		Run(0.5f);
 		if (helmet)
+		{
+			Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel = 1;
 			Game.daoJumManager.AddHatToPlayer();
+		}
 		Put(window, 0f, 2);
 		Assert.True(RunUntil(() => Host.records.Exists(r => r.Key == "audio" && r.Value.Contains("tvBroken"))));
 

@@ -72,6 +72,26 @@ public class PowerUpTests : TestHost
 		Assert.Equal(ePlayerState.PlayerState_Hitted, Game.playerController.currentPlayerState);
 	}
 
+	// Items met with no level bought (a save without the field) leave nothing half done: no
+	// helmet is counted as worn, the magnet is taken for nothing, and the rocket flies.
+	[Fact]
+	public void ItemsWithNoLevelBoughtLeaveNoStuckState()
+	{
+		StartClimb();
+		Levels(0);
+		Put("HatProperty0");
+		GameObject magnet = Put("CiTie");
+		Run(0.2f);
+		Assert.False(Game.daoJumManager.GetHat);
+		Assert.True(magnet == null);
+		Assert.False(Game.daoJumManager.Citie_IfIn());
+
+		Game.daoJumManager.Rocket();
+		Host.Step();
+		Assert.Equal(ePlayerState.PlayerState_Flying, Game.playerController.currentPlayerState);
+		Assert.True(Game.gameDataManager.use4DaoJu[3]);
+	}
+
 	private static void Click(string caption)
 	{
 		Host.guiPress = caption;

@@ -80,12 +80,15 @@ public class SettingsTests : TestHost
 		Assert.True(new GameDataManager().gameData.wwwData.hasGotMainPageMoney);
 	}
 
+	// The notice goes through the iOS plug-in, which an Android phone does not have.
 	[Theory]
-	[InlineData(1.06, true)]
-	[InlineData(1.05, false)]
-	public void ANewVersionIsAnnouncedOnlyWhenItIsNewer(double latest, bool announced)
+	[InlineData(1.06, RuntimePlatform.IPhonePlayer, true)]
+	[InlineData(1.05, RuntimePlatform.IPhonePlayer, false)]
+	[InlineData(1.06, RuntimePlatform.Android, false)]
+	public void ANewVersionIsAnnouncedOnlyWhenItIsNewer(double latest, RuntimePlatform platform, bool announced)
 	{
 		Host.deviceType = DeviceType.Handheld;
+		Host.platform = platform;
 		ServeRecord(("newVer_Switch_0", 1), ("newVer_latestVer", latest), ("msgCenter_Content", "v" + latest),
 			("newVer_Lan0_0", "Out now"), ("newVer_Lan0_1", "New"));
 		Scene.Load();
@@ -93,6 +96,24 @@ public class SettingsTests : TestHost
 		int seen = NativeCalls().Length;
 		Refetch();
 		Assert.Equal(announced, NativeCalls().Substring(seen).Contains("_NewVersion(\"New\", \"Out now\")"));
+	}
+
+	// The billboard follows the iOS switch of the device's language on the iOS builds, and the
+	// Android switch on the others.
+	[Theory]
+	[InlineData("IOS_APP_ID_1", true)]
+	[InlineData("YOUR_APP_ID", false)]
+	public void TheBillboardFollowsTheSwitchOfItsPlatform(string appID, bool shown)
+	{
+		Scene.Load();
+		Run(3.5f);
+		Game.systemLanguage = eSYSTEMLANGUAGE.English;
+		Record.billboard_ios_Lan2_Switch = 1;
+		Record.android_billboard_Switch = 0;
+		ConstantData.AppID = appID;
+		bool billboard = Game.Switch_Billboard();
+		ConstantData.AppID = "YOUR_APP_ID";
+		Assert.Equal(shown, billboard);
 	}
 
 	[Fact]
