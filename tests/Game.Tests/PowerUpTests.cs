@@ -186,6 +186,8 @@ public class PowerUpTests : TestHost
 			Host.Step();
 			Run(1f);
 		}
+		// The question mark is offered whatever the levels.
+		Assert.Contains("WenHaoController", offered);
 		string[] items = { "Coin_big", "HuoJianBagTrigger", "CitieTrigger", "HatTrigger" };
 		if (level == 0)
 			Assert.Empty(offered.Intersect(items));
