@@ -121,8 +121,7 @@ public class ClimbTests : TestHost
 		walls.coinsQueue.Clear();
 		int coins = Object.FindObjectsOfType(typeof(Coin)).Length;
 		int elevators = Object.FindObjectsOfType(typeof(ElevatorControler)).Length;
-		typeof(InfiniteWallManager).GetMethod("GenerateOneRoom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.Invoke(walls, new object[] { 1, (int)WallAhead().wallType + "+B" });
+		GenerateOneRoom(1, (int)WallAhead().wallType + "+B");
 
 		Assert.Equal(coins + 2, Object.FindObjectsOfType(typeof(Coin)).Length);
 		Assert.Equal(elevators, Object.FindObjectsOfType(typeof(ElevatorControler)).Length);

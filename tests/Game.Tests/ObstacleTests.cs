@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -47,8 +46,7 @@ public class ObstacleTests : TestHost
 		int generated = walls.floorCountData.globalFloorCount;
 		walls.floorCountData.globalFloorCount = (int)System.Math.Round((Game.playerController.baseHeight + 0.1f) / 2f);
 		int room = (int)System.Math.Round((Game.player.transform.position.x - walls.CurrentGenerateSection.xOffset) / 3.2f);
-		typeof(InfiniteWallManager).GetMethod("GenerateOneRoom", BindingFlags.Instance | BindingFlags.NonPublic)
-			.Invoke(walls, new object[] { room, (int)WallAhead().wallType + "+H" });
+		GenerateOneRoom(room, (int)WallAhead().wallType + "+H");
 		walls.floorCountData.globalFloorCount = generated;
 		Run(0.5f);
 

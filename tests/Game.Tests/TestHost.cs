@@ -91,6 +91,13 @@ public abstract class TestHost : IDisposable
 		return hit.collider.transform.root.GetComponent<Wall>();
 	}
 
+	// One room of the section being generated, from its cell as the floor data writes it.
+	protected static void GenerateOneRoom(int room, string cell)
+	{
+		typeof(InfiniteWallManager).GetMethod("GenerateOneRoom", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.Invoke(Game.infiniteWallManager, new object[] { room, cell });
+	}
+
 	// The wall at the climber's spot turns to brick, so the next step fails and the climber falls.
 	protected static void Fall()
 	{
