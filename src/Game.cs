@@ -231,8 +231,8 @@ public class Game : MonoBehaviour
         string characterName = "FangNu";
         foreach (CharacterNameAndState characterUsingState in gameDataManager.gameData.characterData.nameAndStateArray)
         {
-            // usingState 2 marks the selected character; if none is selected "FangNu" is used.
-            if (characterUsingState.usingState == 2)
+            // The equipped state marks the selected character; if none is selected "FangNu" is used.
+            if (characterUsingState.usingState == (int)CHARCONFIG.CHAR_EQUIPED_ON)
             {
                 characterName = characterUsingState.name;
                 break;

@@ -611,13 +611,13 @@ public class InfiniteWallManager : MonoBehaviour
 		// previous edge offset.
 		switch(currentGenerateSection.Style)
 		{
-		case 0:
+		case WallSectionStyle.ZhuanLouStyle:
 			this.iWallEdgeIndexOffset = 0;
 			break;
-		case 1:
+		case WallSectionStyle.MoTianStyle:
 			this.iWallEdgeIndexOffset = 5;
 			break;		
-		case 2:
+		case WallSectionStyle.MiGongStyle:
 			this.iWallEdgeIndexOffset = 10;
 			break;
 		}
@@ -895,13 +895,13 @@ public class InfiniteWallManager : MonoBehaviour
 			preGenerateSection.nextSection = currentGenerateSection;
 			switch(currentGenerateSection.Style)
 			{
-			case 0:
+			case WallSectionStyle.ZhuanLouStyle:
 				this.iWallEdgeIndexOffset = 0;
 				break;
-			case 1:
+			case WallSectionStyle.MoTianStyle:
 				this.iWallEdgeIndexOffset = 5;
 				break;		
-			case 2:
+			case WallSectionStyle.MiGongStyle:
 				this.iWallEdgeIndexOffset = 10;
 				break;
 			}

@@ -301,7 +301,7 @@ public partial class UIControler : MonoBehaviour {
 		fenShuNum.gameObject.active = true;
 		
 		
-		title.Text = ConstantData.languageList[15].text[(int)Game.systemLanguage];
+		title.Text = ConstantData.languageList[LanguageIndex.QuDeRenWu].text[(int)Game.systemLanguage];
 		string fenShu = ConstantData.taskData[(int)Game.systemLanguage].taskList[taskData.currentTaskIndex].floor.ToString();
 		fenShuNum.Text = fenShu;
 		string taskName = ConstantData.taskData[(int)Game.systemLanguage].taskList[taskData.currentTaskIndex].name;

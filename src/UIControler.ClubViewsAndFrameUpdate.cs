@@ -166,17 +166,17 @@ public partial class UIControler : MonoBehaviour
         // levels 1 to 4.
         if (Game.gameDataManager.gameData.daoJuItemLevel.daJinBiLevel == 0)
         {
-            upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[22].text[(int)Game.systemLanguage];
+            upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.ChaoJiJinBi].text[(int)Game.systemLanguage];
         }
         else if (Game.gameDataManager.gameData.daoJuItemLevel.daJinBiLevel == 5)
         {
             upgradeText.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[22].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[LanguageIndex.ChaoJiJinBi].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
         }
         else
         {
-            upgradeText.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+            upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
             text.Text = ConstantData.languageList[textStyle.text_IDs[0]].text[(int)Game.systemLanguage] + " " + ConstantData.daJinBiValue[Game.gameDataManager.gameData.daoJuItemLevel.daJinBiLevel];
         }
     }
@@ -220,17 +220,17 @@ public partial class UIControler : MonoBehaviour
         Language_StyleAttach textStyle = text.GetComponent<Language_StyleAttach>();
         if (Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel == 0)
         {
-            upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[28].text[(int)Game.systemLanguage];
+            upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.CiTie].text[(int)Game.systemLanguage];
         }
         else if (Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel == 5)
         {
             upgradeText.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[28].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[LanguageIndex.CiTie].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
         }
         else
         {
-            upgradeText.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+            upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
             text.Text = ConstantData.languageList[textStyle.text_IDs[0]].text[(int)Game.systemLanguage] + " " +
                         ConstantData.ciTieValue[Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel] + " " + ConstantData.languageList[textStyle.text_IDs[1]].text[(int)Game.systemLanguage];
         }
@@ -248,7 +248,7 @@ public partial class UIControler : MonoBehaviour
         {
             Transform touKuiDingZhi = gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem");
             SpriteText upgradeText = touKuiDingZhi.transform.FindChild("UpgradeText").GetComponent<SpriteText>();
-            upgradeText.Text = ConstantData.languageList[21].text[(int)Game.systemLanguage];
+            upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiDingZhi].text[(int)Game.systemLanguage];
         }
         if (Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel >= 1)
         {
@@ -283,17 +283,17 @@ public partial class UIControler : MonoBehaviour
         Language_StyleAttach textStyle = text.GetComponent<Language_StyleAttach>();
         if (Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel == 0)
         {
-            upgradeText2.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[24].text[(int)Game.systemLanguage];
+            upgradeText2.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.PanYanTouKui].text[(int)Game.systemLanguage];
         }
         else if (Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel == 5)
         {
             upgradeText2.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[24].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[LanguageIndex.PanYanTouKui].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
         }
         else
         {
-            upgradeText2.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+            upgradeText2.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
             text.Text = ConstantData.languageList[textStyle.text_IDs[0]].text[(int)Game.systemLanguage] + " " +
                         ConstantData.hatLastTime[Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel] + " " + ConstantData.languageList[textStyle.text_IDs[1]].text[(int)Game.systemLanguage];
         }
@@ -337,17 +337,17 @@ public partial class UIControler : MonoBehaviour
         Language_StyleAttach textStyle = text.GetComponent<Language_StyleAttach>();
         if (Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel == 0)
         {
-            upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[30].text[(int)Game.systemLanguage];
+            upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.HuoJianBeiBao].text[(int)Game.systemLanguage];
         }
         else if (Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel == 5)
         {
             upgradeText.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-            text.Text = ConstantData.languageList[30].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+            text.Text = ConstantData.languageList[LanguageIndex.HuoJianBeiBao].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
         }
         else
         {
-            upgradeText.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+            upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
             text.Text = ConstantData.languageList[textStyle.text_IDs[0]].text[(int)Game.systemLanguage] + " " +
                         ConstantData.huoJianBeiBaoFlyFloorNum[Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel] + " " + ConstantData.languageList[textStyle.text_IDs[1]].text[(int)Game.systemLanguage];
         }
@@ -409,7 +409,7 @@ public partial class UIControler : MonoBehaviour
 
             if (cs.usingState == (int)CHARCONFIG.CHAR_UNPURCHASED)
             {
-                text.Text = ConstantData.languageList[36].text[(int)Game.systemLanguage]; ;
+                text.Text = ConstantData.languageList[LanguageIndex.DianJiGouMai].text[(int)Game.systemLanguage]; ;
                 print("0:" + text.Text);
             }
             else if (cs.usingState == (int)CHARCONFIG.CHAR_PURCHASED_OFF)
@@ -419,7 +419,7 @@ public partial class UIControler : MonoBehaviour
             }
             else if (cs.usingState == (int)CHARCONFIG.CHAR_EQUIPED_ON)
             {
-                text.Text = ConstantData.languageList[39].text[(int)Game.systemLanguage];
+                text.Text = ConstantData.languageList[LanguageIndex.ZhengZaiShiYong].text[(int)Game.systemLanguage];
                 print("2:" + text.Text);
             }
         }

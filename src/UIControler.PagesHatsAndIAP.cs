@@ -232,7 +232,7 @@ public partial class UIControler : MonoBehaviour
         int tempI = Game.gameDataManager.gameData.touKuiStatus.hatStatus[index];
         switch (tempI)
         {
-            case 0://buy
+            case (int)CHARCONFIG.CHAR_UNPURCHASED://buy
                 if (Game.gameDataManager.gameData.touKuiStatus.BuyHat(index))
                 {
                     EquipHat(index);
@@ -242,10 +242,10 @@ public partial class UIControler : MonoBehaviour
 					OnPressedIAPPage(2);
                 }
                 break;
-            case 1://equip
+            case (int)CHARCONFIG.CHAR_PURCHASED_OFF://equip
                 EquipHat(index);
                 break;
-            case 2://already equipped
+            case (int)CHARCONFIG.CHAR_EQUIPED_ON://already equipped
                 break;
         }
         // The texts are refreshed and the data saved on every press, including when the hat is
@@ -264,13 +264,13 @@ public partial class UIControler : MonoBehaviour
         {
             if (i == index)
             {
-                Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] = 2;
+                Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] = (int)CHARCONFIG.CHAR_EQUIPED_ON;
             }
             else
             {
-                if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 2)
+                if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == (int)CHARCONFIG.CHAR_EQUIPED_ON)
                 {
-                    Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] = 1;
+                    Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] = (int)CHARCONFIG.CHAR_PURCHASED_OFF;
                 }
             }
         }
@@ -286,7 +286,7 @@ public partial class UIControler : MonoBehaviour
         {
             if (i == index)
             {
-                Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] = 1;
+                Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] = (int)CHARCONFIG.CHAR_PURCHASED_OFF;
             }
         }
         return false;
@@ -295,9 +295,9 @@ public partial class UIControler : MonoBehaviour
     {
         for (int i = 0; i < txt_hats.Length; i++)
         {
-            if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 0)
+            if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == (int)CHARCONFIG.CHAR_UNPURCHASED)
             {
-                txt_hats[i].Text = ConstantData.languageList[36].text[(int)Game.systemLanguage];//buy
+                txt_hats[i].Text = ConstantData.languageList[LanguageIndex.DianJiGouMai].text[(int)Game.systemLanguage];//buy
 				
 				Transform c = hatPage.transform.FindChild("hats/Mover/c" + i + "/TotalCoins");
 				if(c != null)
@@ -310,7 +310,7 @@ public partial class UIControler : MonoBehaviour
 						btn.Text = ConstantData.hatDingZhiNeedCoins[i - 1].ToString();
 				}
             }
-			if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 1)
+			if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == (int)CHARCONFIG.CHAR_PURCHASED_OFF)
 			{
 				txt_hats[i].Text = ConstantData.languageList[77].text[(int)Game.systemLanguage];//equip
 				
@@ -320,9 +320,9 @@ public partial class UIControler : MonoBehaviour
 					c.gameObject.layer = 10;c.GetChild(0).gameObject.layer = 10;
 				}
 			}
-            if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 2)
+            if (Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == (int)CHARCONFIG.CHAR_EQUIPED_ON)
             {
-                txt_hats[i].Text = ConstantData.languageList[39].text[(int)Game.systemLanguage];//done
+                txt_hats[i].Text = ConstantData.languageList[LanguageIndex.ZhengZaiShiYong].text[(int)Game.systemLanguage];//done
 				
 				Transform c = hatPage.transform.FindChild("hats/Mover/c" + i + "/TotalCoins");
 				if(c != null)
