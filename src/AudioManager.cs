@@ -294,7 +294,7 @@ public class AudioManager : MonoBehaviour
     {
         if (Game.gameState == eGameState.GameState_ShowOptionsPage)
         {
-            UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/MusicVolume").GetComponent<UISlider>() as UISlider;
+            UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/MusicVolume").GetComponent<UISlider>();
 
             float value = slider.Value;
             Game.gameDataManager.gameData.settingsData.musicVolume = value;
@@ -308,7 +308,7 @@ public class AudioManager : MonoBehaviour
     {
         if (Game.gameState == eGameState.GameState_ShowOptionsPage)
         {
-            UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/SoundVolume").GetComponent<UISlider>() as UISlider;
+            UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/SoundVolume").GetComponent<UISlider>();
 
             float value = slider.Value;
             jet.volume = value; //喷气发动机的音乐
@@ -326,7 +326,7 @@ public class AudioManager : MonoBehaviour
 
     public void InitMusicVolume()
     {
-        UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/MusicVolume").GetComponent<UISlider>() as UISlider;
+        UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/MusicVolume").GetComponent<UISlider>();
         slider.Value = Game.gameDataManager.gameData.settingsData.musicVolume;
         music.volume = Game.gameDataManager.gameData.settingsData.musicVolume;
 
@@ -335,7 +335,7 @@ public class AudioManager : MonoBehaviour
 
     public void InitSoundVolume()
     {
-        UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/SoundVolume").GetComponent<UISlider>() as UISlider;
+        UISlider slider = Game.uiController.gameOptionsPage.transform.FindChild("OptionsPage/SoundVolume").GetComponent<UISlider>();
         slider.Value = Game.gameDataManager.gameData.settingsData.soundVolume;
         jet.volume = Game.gameDataManager.gameData.settingsData.soundVolume;
 

@@ -16,8 +16,7 @@ public class CitieEffect : MonoBehaviour {
         transform.position = Game.player.transform.FindChild("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bone_back").transform.position + new Vector3(0, -3f, -3f);
 		pos = transform.position;
 
-		Particle[] ps = new Particle[particleEmitter.particles.Length];
-		ps = particleEmitter.particles;
+		Particle[] ps = particleEmitter.particles;
 
 		for (int i = 0; i < particleEmitter.particles.Length; i++) 
 		{

@@ -281,7 +281,7 @@ public class DaoJuManager : MonoBehaviour {
             }
 
              
-            GameObject roc = (GameObject)Instantiate(rocket) as GameObject;
+            GameObject roc = Instantiate(rocket) as GameObject;
             roc.transform.name = "Rocket";
             // The player is snapped onto the hit wall so the fly path starts from where the player
             // is.

@@ -247,13 +247,13 @@ public class Game : MonoBehaviour
     // 初始化
     public static void Initialize()
     {
-        Game.infiniteWallManager = (InfiniteWallManager)((GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Manager/InfiniteWallManager")) as GameObject).GetComponent("InfiniteWallManager");
+        Game.infiniteWallManager = (InfiniteWallManager)(GameObject.Instantiate(Resources.Load("Prefabs/Manager/InfiniteWallManager")) as GameObject).GetComponent("InfiniteWallManager");
         Game.infiniteWallManager.name = "InfiniteWallManager";
         Game.player = GameObject.Instantiate(Resources.Load("Prefabs/Characters/" + gameDataManager.currentCharacter.name)) as GameObject;
         Game.playerController = (PlayerController)Game.player.GetComponent("PlayerController");
         Game.cameraSmoothFollow = (CameraSmoothFollow)Camera.mainCamera.GetComponent("CameraSmoothFollow");
         Game.cameraSmoothFollow.target = Game.player.transform;
-        Game.daoJumManager = (DaoJuManager)((GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Manager/DaoJuManager")) as GameObject).GetComponent("DaoJuManager");
+        Game.daoJumManager = (DaoJuManager)(GameObject.Instantiate(Resources.Load("Prefabs/Manager/DaoJuManager")) as GameObject).GetComponent("DaoJuManager");
 
 		
     }
@@ -274,8 +274,7 @@ public class Game : MonoBehaviour
     {
         // Reminders fall at 19:30 local time, xDay days from today.
         DateTime ti1 = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 19, 30, 00);
-        DateTime ti2 = ti1.AddDays(xDay);
-        return ti2;
+        return ti1.AddDays(xDay);
     }
 
 
@@ -291,7 +290,7 @@ public class Game : MonoBehaviour
         if (iVersion.Length <= 1)
         {
             a1 = ch[0] - '0';
-            fVersion = (float)a1;
+            fVersion = a1;
         }
         else if (iVersion.Length <= 3)
         {

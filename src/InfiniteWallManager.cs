@@ -1146,7 +1146,7 @@ public class InfiniteWallManager : MonoBehaviour
 				
 				
 				//生成相应的物体
-				int outthrustIndex = (int)(Convert.ToChar(strs[1][0])-'A');
+				int outthrustIndex = strs[1][0] - 'A';
 				// The letters A to C all place two coins, one at 1 and one at roomHeight above the
 				// floor, from the coin pool or, when it is empty, new from the coin prefab.
 				if(outthrustIndex < 3)//金币

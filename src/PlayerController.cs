@@ -498,7 +498,7 @@ public class PlayerController : MonoBehaviour
 				}
 			}
 			lastPlayerCommand = currentPlayerCommand;
-			currentPlayerCommand = (ePlayerCommand)commandQueue.Dequeue ();
+			currentPlayerCommand = commandQueue.Dequeue ();
 			if (currentPlayerCommand == ePlayerCommand.PlayerCommand_ClimbUp) {
 				// A clip name ending in R (fastClimbLR, jumpLR, climbR) continues with
 				// fastClimbRL; any other name continues with fastClimbLR.
@@ -1148,7 +1148,6 @@ public class PlayerController : MonoBehaviour
 		Vector3 tempV = rebornPos;
 		Vector3 rayFrom = tempV + new Vector3 (0, 3f, -10);
 		RaycastHit hit;
-		hit = new RaycastHit ();
 		// If no wall remains at the reborn point, fall back to the exit column on the top floor of
 		// the last section touched. Column x = xOffset + 3.2 * (ExitIndex - 1), so index 1 sits at
 		// xOffset. A cut section gets 12 more, the same lift ProcessFlyState applies.
@@ -1325,7 +1324,6 @@ public class PlayerController : MonoBehaviour
 	{
 		bool flag;
 		RaycastHit hit;
-		hit = new RaycastHit ();
 		// The ray starts 10 units in front of the Bip01 bone and points into the wall for 20
 		// units. No hit means no wall at this spot, and the position is invalid.
 		Vector3 ray = transform.FindChild ("Bip01").position + new Vector3 (0, 0f, -10);

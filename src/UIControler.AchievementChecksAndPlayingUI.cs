@@ -292,7 +292,7 @@ public partial class UIControler : MonoBehaviour {
 		posY = -92f * screen_Y_Ratio_Pos ;
 		taskPage.transform.localPosition = new Vector3(posX,posY,2);
 		iTween.MoveBy(taskPage.gameObject,iTween.Hash("amount", new Vector3(294f * screen_X_Ratio_Pos,0,0),"time",.3f,"easetype", iTween.EaseType.easeInOutExpo));
-		UIButton title = ((UIButton)taskPage.transform.FindChild("Title").GetComponent("UIButton"));
+		UIButton title = (UIButton)taskPage.transform.FindChild("Title").GetComponent("UIButton");
 		GameObject jinBiShu = taskPage.transform.FindChild("JinBiShu").gameObject;
 		// The coin count is hidden and the floor target is shown in FenShuText, whatever
 		// isCoinType is.

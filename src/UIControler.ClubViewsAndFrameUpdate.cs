@@ -409,12 +409,12 @@ public partial class UIControler : MonoBehaviour
 
             if (cs.usingState == (int)CHARCONFIG.CHAR_UNPURCHASED)
             {
-                text.Text = ConstantData.languageList[LanguageIndex.DianJiGouMai].text[(int)Game.systemLanguage]; ;
+                text.Text = ConstantData.languageList[LanguageIndex.DianJiGouMai].text[(int)Game.systemLanguage];
                 print("0:" + text.Text);
             }
             else if (cs.usingState == (int)CHARCONFIG.CHAR_PURCHASED_OFF)
             {
-                text.Text = ConstantData.languageList[77].text[(int)Game.systemLanguage]; ;
+                text.Text = ConstantData.languageList[77].text[(int)Game.systemLanguage];
                 print("1:" + text.Text);
             }
             else if (cs.usingState == (int)CHARCONFIG.CHAR_EQUIPED_ON)

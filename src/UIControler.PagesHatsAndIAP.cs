@@ -229,8 +229,7 @@ public partial class UIControler : MonoBehaviour
 	/// </summary>
 	public void PressHat(int index)
     {
-        int tempI = Game.gameDataManager.gameData.touKuiStatus.hatStatus[index];
-        switch (tempI)
+        switch (Game.gameDataManager.gameData.touKuiStatus.hatStatus[index])
         {
             case (int)CHARCONFIG.CHAR_UNPURCHASED://buy
                 if (Game.gameDataManager.gameData.touKuiStatus.BuyHat(index))

@@ -395,8 +395,7 @@ public partial class UIControler : MonoBehaviour
         //[10000,100000)[99,100)
         if (playerFloor >= floorList[floorList.Length - 1])
         {
-            int temp = (int)percentList[percentList.Length - 1];
-            return temp;
+            return (int)percentList[percentList.Length - 1];
         }
         else
         {
@@ -409,8 +408,7 @@ public partial class UIControler : MonoBehaviour
                 {
                     float result = ((playerFloor - floorList[j]) / (floorList[j + 1] - floorList[j]));
                     float result2 = percentList[j] + result * (percentList[j + 1] - percentList[j]);
-                    int result3 = (int)result2;
-                    return result3;
+                    return (int)result2;
                 }
             }
             // Reached only when playerFloor is below floorList[0], which means a negative floor

@@ -689,29 +689,29 @@ public partial class UIControler : MonoBehaviour
 		// texture.
 		if(Game.gameDataManager.currentCharacter.name == "FangNu")
 		{
-			((SpriteRoot)playerAvartar).SetUVs(new Rect(0,0.2f,1,0.8f));
-			((SpriteRoot)playerAvartar).SetSize( x1 * SpecialScaleForAvartar , y1);
+			playerAvartar.SetUVs(new Rect(0,0.2f,1,0.8f));
+			playerAvartar.SetSize( x1 * SpecialScaleForAvartar , y1);
 			charTexture = Resources.Load("GUITextures/man") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "YiZu")
 		{
-			((SpriteRoot)playerAvartar).SetUVs(new Rect(0f,0f,1,1));
-			((SpriteRoot)playerAvartar).SetSize(x2 * SpecialScaleForAvartar , y2);
+			playerAvartar.SetUVs(new Rect(0f,0f,1,1));
+			playerAvartar.SetSize(x2 * SpecialScaleForAvartar , y2);
 			playerAvartar.transform.localPosition = new Vector3(playerAvartar.transform.localPosition.x , playerAvartar.transform.localPosition.y - 8.5f , playerAvartar.transform.localPosition.z);
 			charTexture = Resources.Load("GUITextures/girl-lose") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "NinJa")
 		{
-			((SpriteRoot)playerAvartar).SetUVs(new Rect(0,0.2f,1,0.8f));
-			((SpriteRoot)playerAvartar).SetSize( x1 * SpecialScaleForAvartar , y1);
+			playerAvartar.SetUVs(new Rect(0,0.2f,1,0.8f));
+			playerAvartar.SetSize( x1 * SpecialScaleForAvartar , y1);
 			playerAvartar.transform.localPosition = new Vector3(playerAvartar.transform.localPosition.x , playerAvartar.transform.localPosition.y + 5 , playerAvartar.transform.localPosition.z);
 
 			charTexture = Resources.Load("GUITextures/char_big2") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "XingXing")
 		{
-			((SpriteRoot)playerAvartar).SetUVs(new Rect(0,0.2f,1,0.8f));
-			((SpriteRoot)playerAvartar).SetSize( x1 * SpecialScaleForAvartar , y1);
+			playerAvartar.SetUVs(new Rect(0,0.2f,1,0.8f));
+			playerAvartar.SetSize( x1 * SpecialScaleForAvartar , y1);
 
 			charTexture = Resources.Load("GUITextures/char_big3") as Texture2D;
 		}
@@ -732,15 +732,15 @@ public partial class UIControler : MonoBehaviour
 		
 		if(Game.gameDataManager.currentCharacter.name == "FangNu")
 		{
-			((SpriteRoot)playerAvartar).SetUVs(new Rect(0,0,1,1));
-			((SpriteRoot)playerAvartar).SetSize(x1 * SpecialScaleForAvartar , y1);
+			playerAvartar.SetUVs(new Rect(0,0,1,1));
+			playerAvartar.SetSize(x1 * SpecialScaleForAvartar , y1);
 
 			charTexture = Resources.Load("GUITextures/man") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "YiZu")
 		{
-			((SpriteRoot)playerAvartar).SetUVs(new Rect(0f,0f,1,1));
-			((SpriteRoot)playerAvartar).SetSize(x2 * SpecialScaleForAvartar , y2);
+			playerAvartar.SetUVs(new Rect(0f,0f,1,1));
+			playerAvartar.SetSize(x2 * SpecialScaleForAvartar , y2);
 			playerAvartar.transform.localPosition = new Vector3(playerAvartar.transform.localPosition.x , playerAvartar.transform.localPosition.y - 3.3f , playerAvartar.transform.localPosition.z);
 			
 			charTexture = Resources.Load("GUITextures/girl") as Texture2D;
@@ -783,7 +783,7 @@ public partial class UIControler : MonoBehaviour
 			charTexture2 = Resources.Load("GUITextures/char_big3") as Texture2D;
 		}
 		
-		((SpriteRoot)headIconInLouCengTiShi).SetUVs(new Rect(0,0,1,1));
+		headIconInLouCengTiShi.SetUVs(new Rect(0,0,1,1));
 		headIconInLouCengTiShi.renderer.material.mainTexture = charTexture2;
 	}
 	
@@ -795,29 +795,29 @@ public partial class UIControler : MonoBehaviour
 	/// </summary>
 	public void UpdatePlayerAvartarViewSub(UIButton playerAvartar , Rect UVRect, float x1, float y1, float x2, float y2)
 	{
-		((SpriteRoot)playerAvartar).SetUVs(UVRect);
+		playerAvartar.SetUVs(UVRect);
 		playerAvartar.controlIsEnabled = false;
 		
 		Texture2D charTexture = null;
 		
 		if(Game.gameDataManager.currentCharacter.name == "FangNu")
 		{
-			((SpriteRoot)playerAvartar).SetSize(x1 * SpecialScaleForAvartar , y1);
+			playerAvartar.SetSize(x1 * SpecialScaleForAvartar , y1);
 			charTexture = Resources.Load("GUITextures/man") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "YiZu")
 		{
-			((SpriteRoot)playerAvartar).SetSize(x2 * SpecialScaleForAvartar , y2);
+			playerAvartar.SetSize(x2 * SpecialScaleForAvartar , y2);
 			charTexture = Resources.Load("GUITextures/girl") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "NinJa")
 		{
-			((SpriteRoot)playerAvartar).SetSize(x1 * SpecialScaleForAvartar , y1);
+			playerAvartar.SetSize(x1 * SpecialScaleForAvartar , y1);
 			charTexture = Resources.Load("GUITextures/char_big2") as Texture2D;
 		} 
 		else if(Game.gameDataManager.currentCharacter.name == "XingXing")
 		{
-			((SpriteRoot)playerAvartar).SetSize(x1 * SpecialScaleForAvartar , y1);
+			playerAvartar.SetSize(x1 * SpecialScaleForAvartar , y1);
 			charTexture = Resources.Load("GUITextures/char_big3") as Texture2D;
 		}
 

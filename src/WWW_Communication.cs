@@ -138,7 +138,7 @@ public class WWW_Communication : MonoBehaviour {
 				switch(lanSwitch)
 				{
 					case 0: printMessage = wwwRecord.newVer_Lan0_0; printTitle=wwwRecord.newVer_Lan0_1;break;
-					case 1: printMessage = wwwRecord.newVer_Lan1_0; printTitle=wwwRecord.newVer_Lan1_1;break;;
+					case 1: printMessage = wwwRecord.newVer_Lan1_0; printTitle=wwwRecord.newVer_Lan1_1;break;
 					case 2: printMessage = wwwRecord.newVer_Lan2_0; printTitle=wwwRecord.newVer_Lan2_1;break;
 					case 3: printMessage = wwwRecord.newVer_Lan3_0; printTitle=wwwRecord.newVer_Lan3_1;break;
 					case 4: printMessage = wwwRecord.newVer_Lan4_0; printTitle=wwwRecord.newVer_Lan4_1;break;
@@ -189,7 +189,7 @@ public class WWW_Communication : MonoBehaviour {
 		
 		if(SystemInfo.deviceType!=DeviceType.Desktop)
 		{
-			float tmpIOS = Game.GetIOSVersion();
+			Game.GetIOSVersion();
 		}
 		
 		
