@@ -25,13 +25,13 @@ public class BossColliderTrigger : MonoBehaviour
             {
                 isCollided = true;
 
-                PlayerController scrpit = (PlayerController)Game.player.GetComponent("PlayerController");
-                ePlayerState currentState = scrpit.GetCurrentState();
+                PlayerController playerController = (PlayerController)Game.player.GetComponent("PlayerController");
+                ePlayerState currentState = playerController.GetCurrentState();
                 if (currentState != ePlayerState.PlayerState_HandNipped &&
                     currentState != ePlayerState.PlayerState_BlowDown &&
                     currentState != ePlayerState.PlayerState_Hitted)
                 {
-                    scrpit.PushImmediateCommand(ePlayerCommand.PlayerCommand_Hitted);
+                    playerController.PushImmediateCommand(ePlayerCommand.PlayerCommand_Hitted);
                 }
             }
         }

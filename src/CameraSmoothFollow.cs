@@ -139,12 +139,12 @@ public class CameraSmoothFollow : MonoBehaviour
 
     void controllPlayer(string order)
     {
-        PlayerController scrpit = (PlayerController)Game.player.GetComponent("PlayerController");
+        PlayerController playerController = (PlayerController)Game.player.GetComponent("PlayerController");
         UnityEngine.Debug.Log("controllPlayer");
-        UnityEngine.Debug.Log(scrpit);
-        if (scrpit != null)
+        UnityEngine.Debug.Log(playerController);
+        if (playerController != null)
         {
-            scrpit.controllPlayerByShoe(int.Parse(order));
+            playerController.controllPlayerByShoe(int.Parse(order));
         }
     }
 }

@@ -40,11 +40,11 @@ public class ExplosionEffect : MonoBehaviour
                 frame++;
                 // Frames run left to right, top to bottom. Frame 4 is column 1, row 1, so the
                 // offset is (0.33, 1-0.33-0.33).
-                int row = frame % 3;
-                int colume = frame / 3;
-                float xxx = row * frameWidth;
-                float yyy = colume * frameHeight;
-                renderer.material.SetTextureOffset("_MainTex", new Vector2(xxx, 1 - yyy - frameHeight));
+                int column = frame % 3;
+                int row = frame / 3;
+                float offsetX = column * frameWidth;
+                float offsetY = row * frameHeight;
+                renderer.material.SetTextureOffset("_MainTex", new Vector2(offsetX, 1 - offsetY - frameHeight));
                 // After frame 8 is shown, frame becomes -100, so the next Update takes the destroy
                 // branch.
                 if (frame >= 8)

@@ -149,11 +149,11 @@ public class Game : MonoBehaviour
             string localNoti1 = string.Empty;
             string localNoti2 = string.Empty;
             string localNoti3 = string.Empty;
-            int a = (int)Game.systemLanguage;
+            int language = (int)Game.systemLanguage;
             int localNotiSwitch = 0;
             // Only languages 0-4 are mapped. Any other value leaves the texts empty and the switch
             // at 0, so no reminders are scheduled.
-            switch (a)
+            switch (language)
             {
                 case 0:
                     localNoti1 = Game.gameDataManager.gameData.wwwRecord.LocalNoti_Lan0_1;
@@ -312,40 +312,40 @@ public class Game : MonoBehaviour
 
     public static bool Switch_Billboard()
     {
-        int a = (int)Game.systemLanguage;
+        int language = (int)Game.systemLanguage;
         
         MSGSub ms = Game.gameDataManager.gameData.wwwRecord;
-        int s1 = 0;
+        int switchValue = 0;
         // isAndroid is true for every AppID except the two listed; the iOS builds read the
         // per-language switches and Android the one Android switch.
         if (!isAndroid())
         {
-            switch (a)
+            switch (language)
             {
                 case 0:
-                    s1 = ms.billboard_ios_Lan0_Switch;
+                    switchValue = ms.billboard_ios_Lan0_Switch;
                     break;
                 case 1:
-                    s1 = ms.billboard_ios_Lan1_Switch;
+                    switchValue = ms.billboard_ios_Lan1_Switch;
                     break;
                 case 2:
-                    s1 = ms.billboard_ios_Lan2_Switch;
+                    switchValue = ms.billboard_ios_Lan2_Switch;
                     break;
                 case 3:
-                    s1 = ms.billboard_ios_Lan3_Switch;
+                    switchValue = ms.billboard_ios_Lan3_Switch;
                     break;
                 case 4:
-                    s1 = ms.billboard_ios_Lan4_Switch;
+                    switchValue = ms.billboard_ios_Lan4_Switch;
                     break;
             }
         }
         else
         {
-            s1 = ms.android_billboard_Switch;
+            switchValue = ms.android_billboard_Switch;
         }
 
         // Any non-zero value turns the switch on; 0, or a language outside 0-4, turns it off.
-        if (s1 != 0)
+        if (switchValue != 0)
         {
             return true;
         }

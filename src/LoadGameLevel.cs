@@ -48,22 +48,22 @@ public class LoadGameLevel : MonoBehaviour {
 		// The 640x960 reference layout is fitted to the screen height. The expected width then
 		// shows how far the screen's aspect differs. Example: height 1136 gives an expected width
 		// of about 757. A 640 wide screen gives a ratio of about 0.845.
-		float CurrentWidth = BasicWidth * (CurrentHeight / BasicHeight);
-		float CurrentTWidth = Screen.width;
+		float AdaptedWidth = BasicWidth * (CurrentHeight / BasicHeight);
+		float CurrentWidth = Screen.width;
 		
-		if (CurrentTWidth == CurrentWidth) { // Android 640 x 960 / iOS (iPhone)
+		if (CurrentWidth == AdaptedWidth) { // Android 640 x 960 / iOS (iPhone)
 			screen_X_Ratio_Pos = 1.0f;
 			screen_Y_Ratio_Pos = 1.0f;
 			ScaleRate = 1.0f;
 		}
-		else if (CurrentTWidth / CurrentWidth > 0.85f && CurrentTWidth / CurrentWidth < 1.15f) { // iPhone4
-			screen_X_Ratio_Pos = CurrentTWidth / CurrentWidth;
+		else if (CurrentWidth / AdaptedWidth > 0.85f && CurrentWidth / AdaptedWidth < 1.15f) { // iPhone4
+			screen_X_Ratio_Pos = CurrentWidth / AdaptedWidth;
 			screen_Y_Ratio_Pos = 1.0f;
 			ScaleRate = 1.0f;
 			SpecialScaleForAvartar = 1.0f / screen_X_Ratio_Pos;
 			
 			GameObject LoadingPage = GameObject.Find("LoadingPage");
-			LoadingPage.transform.localScale = new Vector3( LoadingPage.transform.localScale.x * (CurrentTWidth / CurrentWidth),
+			LoadingPage.transform.localScale = new Vector3( LoadingPage.transform.localScale.x * (CurrentWidth / AdaptedWidth),
 				LoadingPage.transform.localScale.y ,
 				LoadingPage.transform.localScale.z);
 			
@@ -71,10 +71,10 @@ public class LoadGameLevel : MonoBehaviour {
 				var Btn = obj.transform.GetComponent<UIButton>();
 				if(Btn != null) {
 					// UIButton width is scaled instead of transform scale.
-					Btn.width = Btn.width / (CurrentTWidth / CurrentWidth);	
+					Btn.width = Btn.width / (CurrentWidth / AdaptedWidth);	
 				}
 				else {
-					obj.transform.localScale = new Vector3(obj.transform.localScale.x / (CurrentTWidth / CurrentWidth),
+					obj.transform.localScale = new Vector3(obj.transform.localScale.x / (CurrentWidth / AdaptedWidth),
 						obj.transform.localScale.y ,
 						obj.transform.localScale.z);
 				}
@@ -83,25 +83,25 @@ public class LoadGameLevel : MonoBehaviour {
 				// Texts tagged FixedXYRate were handled in the loop above and Pos4NoMove texts
 				// stay as they are, so only the other texts get narrowed.
 				if (applyScale.gameObject.tag != "FixedXYRate" && applyScale.gameObject.tag != "Pos4NoMove") {
-					applyScale.transform.localScale = new Vector3(applyScale.transform.localScale.x / (CurrentTWidth / CurrentWidth),
+					applyScale.transform.localScale = new Vector3(applyScale.transform.localScale.x / (CurrentWidth / AdaptedWidth),
 						applyScale.transform.localScale.y,applyScale.transform.localScale.z);
 				}
 			}
 		}
-		else if (CurrentTWidth > CurrentWidth) {  // ipad模式 
-			screen_X_Ratio_Pos = CurrentTWidth / CurrentWidth;
+		else if (CurrentWidth > AdaptedWidth) {  // ipad模式 
+			screen_X_Ratio_Pos = CurrentWidth / AdaptedWidth;
 			screen_Y_Ratio_Pos = 1.0f;
 			// On screens more than 15% wider, only FullfillObj objects widen to fill the screen.
 			foreach (GameObject obj in GameObject.FindGameObjectsWithTag("FullfillObj")) {
-				obj.transform.localScale = new Vector3(obj.transform.localScale.x * (CurrentTWidth / CurrentWidth),
+				obj.transform.localScale = new Vector3(obj.transform.localScale.x * (CurrentWidth / AdaptedWidth),
 					obj.transform.localScale.y , obj.transform.localScale.z);
 			}
 			ScaleRate = 1.0f;
 		}
-		else if (CurrentTWidth < CurrentWidth) {  // Android
+		else if (CurrentWidth < AdaptedWidth) {  // Android
 			// On screens more than 15% narrower, the page shrinks uniformly. FullfillObj heights
 			// are divided back, so they still span the full height.
-			ScaleRate = CurrentTWidth /CurrentWidth;
+			ScaleRate = CurrentWidth /AdaptedWidth;
 			
 			GameObject LoadingPage = GameObject.Find("LoadingPage");
 			LoadingPage.transform.localScale = new Vector3(LoadingPage.transform.localScale.x * ScaleRate,

@@ -1187,11 +1187,11 @@ public class PlayerController : MonoBehaviour
 
 	void hat_set (bool show)
 	{
-		Transform fireEffect = gameObject.transform.FindChild ("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head/Dummy_helmet/Hat");
-		if (fireEffect != null) {
-			for (int i = 0; i < fireEffect.GetChildCount(); i++) {
-				if(fireEffect.GetChild(i).renderer != null){
-					fireEffect.GetChild (i).renderer.enabled = show;
+		Transform hat = gameObject.transform.FindChild ("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head/Dummy_helmet/Hat");
+		if (hat != null) {
+			for (int i = 0; i < hat.GetChildCount(); i++) {
+				if(hat.GetChild(i).renderer != null){
+					hat.GetChild (i).renderer.enabled = show;
 				}
 			}
 		}
@@ -1199,11 +1199,11 @@ public class PlayerController : MonoBehaviour
 
 	void jet_set (bool show)
 	{
-		Transform Effect = gameObject.transform.FindChild ("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bone_back/Rocket");
-		if (Effect != null) {
-			for (int i = 0; i < Effect.GetChildCount(); i++) {
-				if(Effect.GetChild(i).renderer != null){
-					Effect.GetChild (i).renderer.enabled = show;
+		Transform rocket = gameObject.transform.FindChild ("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bone_back/Rocket");
+		if (rocket != null) {
+			for (int i = 0; i < rocket.GetChildCount(); i++) {
+				if(rocket.GetChild(i).renderer != null){
+					rocket.GetChild (i).renderer.enabled = show;
 				}
 			}
 		}
@@ -1322,7 +1322,7 @@ public class PlayerController : MonoBehaviour
 
 	private bool CheckPlayerPosValid ()
 	{
-		bool flag;
+		bool valid;
 		RaycastHit hit;
 		// The ray starts 10 units in front of the Bip01 bone and points into the wall for 20
 		// units. No hit means no wall at this spot, and the position is invalid.
@@ -1381,13 +1381,13 @@ public class PlayerController : MonoBehaviour
 				} else {
 					rebornPos = tempPos;
 				}
-				flag = true;
+				valid = true;
 			} else if (contactWall.wallType == eWallType.WallType_ZhuanLouZhuanQiang
 			           || contactWall.wallType == eWallType.WallType_MoTianZhuanQiang
 			           || contactWall.wallType == eWallType.WallType_MiGongZhuanQiang) {
 				// These wall types always block.
 				rebornPos = tempPos;
-				flag = false;
+				valid = false;
 			} else if (contactWall.wallType == eWallType.WallType_ZhuanLouZaHuoJian
 			           || contactWall.wallType == eWallType.WallType_MoTianZaHuoJian
 			           || contactWall.wallType == eWallType.WallType_MiGongShiKu) {
@@ -1396,16 +1396,16 @@ public class PlayerController : MonoBehaviour
 				// Valid only more than 1.5 above the wall origin. The reborn point is one floor up
 				// either way.
 				if (playerPos.y - tempPos.y > 1.5f) {
-					flag = true;
+					valid = true;
 				} else {
 					// A low hit on this wall is still allowed when a ClimbUp is directly followed
 					// by a JumpUp; that jump then rises only 2 units.
 					if (lastPlayerCommand == ePlayerCommand.PlayerCommand_ClimbUp
 					    && currentPlayerCommand == ePlayerCommand.PlayerCommand_JumpUp) {
 						isZaHuoJianCenterJump = true;
-						flag = true;
+						valid = true;
 					} else {
-						flag = false;
+						valid = false;
 					}
 				}
 			} else if (contactWall.wallType == eWallType.WallType_ZhuanLouYangTai) {
@@ -1413,9 +1413,9 @@ public class PlayerController : MonoBehaviour
 				// Valid only more than 1 unit right of the wall origin. The reborn point is one
 				// column (3.2) to the right either way.
 				if (playerPos.x - tempPos.x > 1f) {
-					flag = true;
+					valid = true;
 				} else {
-					flag = false;
+					valid = false;
 				}
 			} else if (contactWall.wallType == eWallType.WallType_MiGongYangTai) {
 				if (playerPos.x - tempPos.x > 1f) {
@@ -1423,7 +1423,7 @@ public class PlayerController : MonoBehaviour
 				} else {
 					rebornPos = tempPos;
 				}
-				flag = true;
+				valid = true;
 			} else if (contactWall.wallType == eWallType.WallType_MiGong2
 			           || contactWall.wallType == eWallType.WallType_MoTian2
 			           || contactWall.wallType == eWallType.WallType_ZhuanLou2) {
@@ -1432,7 +1432,7 @@ public class PlayerController : MonoBehaviour
 				} else {
 					rebornPos = tempPos;
 				}
-				flag = true;
+				valid = true;
 			} else if (contactWall.wallType == eWallType.WallType_MiGong3
 			           || contactWall.wallType == eWallType.WallType_MoTian3
 			           || contactWall.wallType == eWallType.WallType_ZhuanLou3) {
@@ -1443,15 +1443,15 @@ public class PlayerController : MonoBehaviour
 				} else {
 					rebornPos = tempPos;
 				}
-				flag = true;
+				valid = true;
 			} else {
 				rebornPos = tempPos;
-				flag = true;
+				valid = true;
 			}
 		} else {
-			flag = false;
+			valid = false;
 		}
-		return flag;
+		return valid;
 	}
 
 	void OnDrawGizmos ()

@@ -469,26 +469,26 @@ public partial class UIControler : MonoBehaviour
             return x.ToString();
         }
 
-        string isThat = string.Empty;
+        string reversedDigits = string.Empty;
         int bei = 1;
         // Builds the digits from least significant upward, adding a comma after every third digit
         // when more digits follow, then reverses the string. For example, 1234567 gives
         // "7654,321,1" and reverses to "1,234,567".
         for (int i = 0; i < 20; i++)
         {
-            int isZero = x / bei;
-            if (isZero > 0)
+            int remaining = x / bei;
+            if (remaining > 0)
             {
                 // Multiplying bei by 10 each pass can overflow int for values near int.MaxValue.
                 // The loop cap of 20 passes only limits how many times it runs.
                 bei *= 10;
                 string zi = ((x % bei) / (bei / 10)).ToString();
-                isThat += zi;
-                // The check isZero >= 10 stops a leading comma, so 123456 comes out as "123,456"
+                reversedDigits += zi;
+                // The check remaining >= 10 stops a leading comma, so 123456 comes out as "123,456"
                 // and not ",123,456".
-                if ((i % 3 == 2) && isZero >= 10)
+                if ((i % 3 == 2) && remaining >= 10)
                 {
-                    isThat += ",";
+                    reversedDigits += ",";
                 }
             }
             else
@@ -496,12 +496,12 @@ public partial class UIControler : MonoBehaviour
                 break;
             }
         }
-        string isThat2 = string.Empty;
-        for (int i = isThat.Length - 1; i >= 0; i--)
+        string digits = string.Empty;
+        for (int i = reversedDigits.Length - 1; i >= 0; i--)
         {
-            isThat2 += isThat[i];
+            digits += reversedDigits[i];
         }
-        return isThat2;
+        return digits;
     }
     private void SetPausePageText()
     {

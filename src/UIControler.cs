@@ -666,11 +666,11 @@ public partial class UIControler : MonoBehaviour
 
 		// Tutorial pages 0 and 3 hold portraits, so the tutor's page list needs at least four
 		// entries.
-		UIButton Tutor1= Game.uiController.tutor.pages[0].transform.FindChild("PlayerAvartar").GetComponent("UIButton") as UIButton;
-		UpdatePlayerAvartarViewSubTutor(Tutor1 , new Rect(0,0,1,1) , 499 , 650.0f , 356 , 629.0f);
+		UIButton playerAvartarInTutorPage1= Game.uiController.tutor.pages[0].transform.FindChild("PlayerAvartar").GetComponent("UIButton") as UIButton;
+		UpdatePlayerAvartarViewSubTutor(playerAvartarInTutorPage1 , new Rect(0,0,1,1) , 499 , 650.0f , 356 , 629.0f);
 
-		UIButton Tutor2= Game.uiController.tutor.pages[3].transform.FindChild("PlayerAvartar").GetComponent("UIButton") as UIButton;
-		UpdatePlayerAvartarViewSubTutor(Tutor2 , new Rect(0,0,1,1) , 499 , 650.0f , 356 , 629.0f);
+		UIButton playerAvartarInTutorPage4= Game.uiController.tutor.pages[3].transform.FindChild("PlayerAvartar").GetComponent("UIButton") as UIButton;
+		UpdatePlayerAvartarViewSubTutor(playerAvartarInTutorPage4 , new Rect(0,0,1,1) , 499 , 650.0f , 356 , 629.0f);
 
 		UpdateLouCengTiShiPlayerHeadIcon();
 	}
@@ -752,7 +752,7 @@ public partial class UIControler : MonoBehaviour
 	//was located in gameMainPage
 	private void UpdateLouCengTiShiPlayerHeadIcon()
 	{
-		Texture2D charTexture2 = null;
+		Texture2D charTexture = null;
 		UIButton headIconInLouCengTiShi = louCengTiShi.transform.FindChild("HeadIcon").GetComponent("UIButton") as UIButton;
 		
 		// The head icon is put at a fixed point first, so the NinJa and XingXing drop of 8 units
@@ -766,25 +766,25 @@ public partial class UIControler : MonoBehaviour
 		
 		if(Game.gameDataManager.currentCharacter.name == "FangNu")
 		{
-			charTexture2 = Resources.Load("GUITextures/manlittle") as Texture2D;
+			charTexture = Resources.Load("GUITextures/manlittle") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "YiZu")
 		{
-			charTexture2 = Resources.Load("GUITextures/girllittle") as Texture2D;
+			charTexture = Resources.Load("GUITextures/girllittle") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "NinJa")
 		{
 			headIconInLouCengTiShi.transform.localPosition = new Vector3(headIconInLouCengTiShi.transform.localPosition.x, headIconInLouCengTiShi.transform.localPosition.y - 8f, headIconInLouCengTiShi.transform.localPosition.z);
-			charTexture2 = Resources.Load("GUITextures/char_big2") as Texture2D;
+			charTexture = Resources.Load("GUITextures/char_big2") as Texture2D;
 		}
 		else if(Game.gameDataManager.currentCharacter.name == "XingXing")
 		{
 			headIconInLouCengTiShi.transform.localPosition = new Vector3(headIconInLouCengTiShi.transform.localPosition.x, headIconInLouCengTiShi.transform.localPosition.y - 8f, headIconInLouCengTiShi.transform.localPosition.z);
-			charTexture2 = Resources.Load("GUITextures/char_big3") as Texture2D;
+			charTexture = Resources.Load("GUITextures/char_big3") as Texture2D;
 		}
 		
 		headIconInLouCengTiShi.SetUVs(new Rect(0,0,1,1));
-		headIconInLouCengTiShi.renderer.material.mainTexture = charTexture2;
+		headIconInLouCengTiShi.renderer.material.mainTexture = charTexture;
 	}
 	
 		
